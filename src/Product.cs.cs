@@ -1,0 +1,31 @@
+using System;
+using Boo.Lang.Runtime;
+
+/// <summary>
+/// A store item record: its id, type, download link, ownership flag and raw data.
+/// </summary>
+[Serializable]
+public class Product
+{
+	public string id;
+
+	public string type;
+
+	public string downloadLink;
+
+	public bool isPurchased;
+
+	public byte[] bytes;
+
+	public Product()
+	{
+	}
+
+	/// <summary>
+	/// bytes is left out, so the text stays short whatever the payload size.
+	/// </summary>
+	public override string ToString()
+	{
+		return RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("ID:", this.id), " type:"), this.type), " dl:"), this.downloadLink), " p:"), (object)this.isPurchased);
+	}
+}

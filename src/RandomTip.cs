@@ -1,0 +1,25 @@
+using UnityEngine;
+
+[System.Serializable] 
+public class RandomTip : MonoBehaviour
+{
+	public GUIText tipText;
+	
+	/// <summary>
+	/// Always shows the same two tips in the same order, one line per appended string.
+	/// </summary>
+	public virtual void  Awake (){
+		tipText.text = "TIPS\n";
+		tipText.text += "Direction: If you're lost, look at\n";
+		tipText.text += "the bottom right of the screen. It shows\n";
+		tipText.text += "your main objective direction.\n";
+		tipText.text += "\n\n";
+		tipText.text += "Controls: Dead Strike now features\n";
+		tipText.text += "pure FPS controls type. Walk/run and shoot,\n";
+		tipText.text += "Swipe the screen to aim/look in any direction\n";
+		tipText.text += "and strafe left-right.\n";
+	}
+	
+	public virtual void  Main (){
+	}
+}

@@ -1,0 +1,138 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using Boo.Lang;
+using Boo.Lang.Runtime;
+
+[global::System.Serializable]
+public class endOfLevelTrigger : MonoBehaviour
+{
+	private bool alreadyEntered;
+
+	private bool isDemo;
+
+	private bool allowSave;
+
+	private zombieManager myZombieManager;
+
+	private MoneyExpManager myMoneyExpManager;
+
+	private weaponManager myWeaponManager;
+
+	private int nextLevel;
+
+	private player mPlayer;
+
+	public PlayerInventoryItems myInventory;
+
+	private bool DebugOn;
+
+	public endOfLevelTrigger()
+	{
+		allowSave = true;
+		nextLevel = 2;
+	}
+
+	public virtual void Awake()
+	{
+		if (!isDemo && PlayerPrefs.GetInt("demoMode") == 1)
+		{
+			isDemo = true;
+		}
+		CheckIfAnyCheatIsOn();
+	}
+
+	public virtual IEnumerator Start()
+	{
+		yield return new WaitForSeconds((float)0);
+		object component;
+		myZombieManager = (zombieManager)((component = GameObject.Find("zombieManagerP").GetComponent(typeof(zombieManager))) as zombieManager);
+		object component2;
+		myMoneyExpManager = (MoneyExpManager)((component2 = GameObject.Find("zMoneyExpManager").GetComponent(typeof(MoneyExpManager))) as MoneyExpManager);
+		object component3;
+		myWeaponManager = (weaponManager)((component3 = GameObject.Find("weaponManagerP").GetComponent(typeof(weaponManager))) as weaponManager);
+	}
+
+	public virtual void OnTriggerEnter(Collider other)
+	{
+		if (!alreadyEntered && other.gameObject.name == "player")
+		{
+			alreadyEntered = true;
+			if (allowSave)
+			{
+				object component;
+				mPlayer = (player)((component = GameObject.Find("player").GetComponent(typeof(player))) as player);
+				mPlayer.SavePlayerStates();
+				myZombieManager.SaveStats();
+				myMoneyExpManager.SaveMoneyExpState(mPlayer.GetPlayerIndex(), mPlayer.GetPlayerGotDamageInThisLevel());
+				myWeaponManager.SaveWeaponStates();
+				myInventory.SaveItemStates();
+			}
+			if (!CheatManager.IsCheatOn())
+			{
+				int num = PlayerPrefs.GetInt("Total Days Survived", 1);
+				num++;
+				PlayerPrefs.SetInt("Total Days Survived", num);
+				Debug.Log(RuntimeServices.op_Addition("TOTAL DAYS SURVIVED: ", num));
+				int num2 = PlayerPrefs.GetInt("Boss Kill Count", 0);
+				Debug.Log(RuntimeServices.op_Addition("TOTAL BOSSES KILLED: ", num2));
+				int num3 = PlayerPrefs.GetInt("Zombie Kill Count", 0);
+				Debug.Log(RuntimeServices.op_Addition("TOTAL ZOMBIES KILLED: ", num3));
+				int num4 = PlayerPrefs.GetInt("Total Money Earned", 0);
+				Debug.Log(RuntimeServices.op_Addition("TOTAL MONEY EARNED: ", num4));
+				int num5 = PlayerPrefs.GetInt("Total EXP Earned", 0);
+				Debug.Log(RuntimeServices.op_Addition("TOTAL EXP EARNED: ", num5));
+			}
+			nextLevel = PlayerPrefs.GetInt("Level Index") + 1;
+			PlayerPrefs.SetInt("Level Index", nextLevel);
+			if (PlayerPrefs.GetInt("maxLevelReached") < nextLevel)
+			{
+				PlayerPrefs.SetInt("maxLevelReached", nextLevel);
+			}
+			if (isDemo)
+			{
+				Application.LoadLevel(1);
+				PlayerPrefs.SetInt("Level Index", 1);
+			}
+			else if (PlayerPrefs.GetInt("Level Index") == 46)
+			{
+				Application.LoadLevel(10);
+			}
+			else if (PlayerPrefs.GetInt("Level Index") > 46)
+			{
+				Application.LoadLevel(5);
+			}
+			else
+			{
+				Application.LoadLevel(13);
+			}
+		}
+	}
+
+	public virtual void CheckIfAnyCheatIsOn()
+	{
+		if (PlayerPrefs.GetInt("iamfast") == 1 || PlayerPrefs.GetInt("iamgod") == 1 || PlayerPrefs.GetInt("iwhanttokill") == 1 || PlayerPrefs.GetInt("idontreload") == 1 || PlayerPrefs.GetInt("iwhantmoney") == 1 || PlayerPrefs.GetInt("iwhantweapons") == 1 || PlayerPrefs.GetInt("iwhantitems") == 1 || PlayerPrefs.GetInt("iaminvisible") == 1 || PlayerPrefs.GetInt("iwhanteverything") != 0)
+		{
+			allowSave = false;
+		}
+		else
+		{
+			allowSave = true;
+		}
+		if (!allowSave)
+		{
+			if (DebugOn)
+			{
+				print("A CHEAT IS ON, TOGGLE ALL CHEAT OFF IN ORDER TO SAVE HIGH SCORES!");
+			}
+		}
+		else if (DebugOn)
+		{
+			print("NO CHEAT ON FOUND, YOU CAN SAVE HIGH SCORES!");
+		}
+	}
+
+	public virtual void Main()
+	{
+	}
+}

@@ -1,0 +1,22 @@
+using UnityEngine;
+using Boo.Lang;
+
+[global::System.Serializable]
+public class gamePlayDPadStick : MonoBehaviour
+{
+	private GUIQuadObj myGuiTexture;
+
+	public virtual void Awake()
+	{
+		object component;
+		myGuiTexture = (GUIQuadObj)((component = ((Component)this).gameObject.GetComponent(typeof(GUIQuadObj))) as GUIQuadObj);
+	}
+
+	public virtual void Start()
+	{
+	}
+
+	public virtual void Main()
+	{
+	}
+}

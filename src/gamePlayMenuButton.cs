@@ -1,0 +1,25 @@
+using UnityEngine;
+using Boo.Lang;
+
+[global::System.Serializable]
+public class gamePlayMenuButton : MonoBehaviour
+{
+	private GUIQuadObj myGuiTexture;
+
+	public virtual void Awake()
+	{
+		object component;
+		myGuiTexture = (GUIQuadObj)((component = ((Component)this).gameObject.GetComponent(typeof(GUIQuadObj))) as GUIQuadObj);
+		myGuiTexture.mLocation.x = (float)Screen.width * 0.07f;
+		myGuiTexture.mScale.x = 0.45f;
+		myGuiTexture.mScale.y = 0.45f;
+	}
+
+	public virtual void Start()
+	{
+	}
+
+	public virtual void Main()
+	{
+	}
+}

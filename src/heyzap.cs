@@ -1,0 +1,103 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using Boo.Lang;
+using Boo.Lang.Runtime;
+using UnityScript.Lang;
+
+[global::System.Serializable]
+public class heyzap : MonoBehaviour
+{
+	public GUISkin guiSkin;
+
+	private WebController webController;
+
+	private MoneyExpManager zzMoneyExpManager;
+
+	private StoreController storeController;
+
+	private Store store;
+
+	private UnityScript.Lang.Array purchasableTables;
+
+	private bool retrievedOnlineItems;
+
+	private bool MessageBox;
+
+	private bool sentPurchuse;
+
+	public Texture heyZapTexture;
+
+	public WWW lastWWWused;
+
+	private string googleUrl;
+
+	public virtual IEnumerator GoogleAnalytics(string aaa, string bbb)
+	{
+		if (Application.internetReachability != NetworkReachability.NotReachable)
+		{
+			googleUrl = GoogleAnalyticsHelper.Instance.LogEvent(bbb, string.Empty, string.Empty, SystemInfo.deviceModel.ToString(), 0);
+			WWW download = new WWW(googleUrl);
+			yield return StartCoroutine(WaitForDownload(download));
+			Debug.Log(download.text);
+		}
+	}
+
+	public virtual void OnEnable()
+	{
+	}
+
+	public virtual IEnumerator WaitForDownload(WWW download)
+	{
+		lastWWWused = download;
+		yield return download;
+	}
+
+	public virtual float GetProgress()
+	{
+		return (float)((!RuntimeServices.EqualityOperator(lastWWWused, null)) ? lastWWWused.uploadProgress : 0);
+	}
+
+	public virtual void Awake()
+	{
+		object component;
+		webController = (WebController)((component = GameObject.Find("WebController").GetComponent(typeof(WebController))) as WebController);
+		object component2;
+		zzMoneyExpManager = (MoneyExpManager)((component2 = GameObject.Find("zMoneyExpManager").GetComponent(typeof(MoneyExpManager))) as MoneyExpManager);
+		sentPurchuse = false;
+	}
+
+	public virtual void Start()
+	{
+		object component;
+		store = (Store)((component = GameObject.Find("Store").GetComponent(typeof(Store))) as Store);
+	}
+
+	public virtual void OnGUI()
+	{
+		if (GUI.Button(new Rect(0f, 90f, 100f, 70f), heyZapTexture, guiSkin.box))
+		{
+			HeyzapLib.checkin();
+		}
+	}
+
+	public virtual void PurchaseCompleted(string productId)
+	{
+		Debug.Log(RuntimeServices.op_Addition("PURCHASED : : : ", productId));
+		MessageBox = true;
+		zzMoneyExpManager.AddMoney(25000);
+	}
+
+	public virtual void PurchaseCancelled()
+	{
+	}
+
+	public virtual void RestoredPurchases()
+	{
+	}
+
+	public virtual void Error(string error)
+	{
+		Debug.Log(RuntimeServices.op_Addition("ERROR : : : ", error));
+	}
+}

@@ -1,0 +1,38 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using Boo.Lang;
+using Boo.Lang.Runtime;
+
+[global::System.Serializable]
+public class logoScreen : MonoBehaviour
+{
+	private GameObject bgm;
+
+	public virtual IEnumerator Start()
+	{
+		if (RuntimeServices.EqualityOperator(PlayerPrefs.GetInt("muteMusic"), null))
+		{
+			PlayerPrefs.SetInt("muteMusic", 0);
+		}
+		if (PlayerPrefs.GetInt("muteMusic") == 0)
+		{
+			bgm = (GameObject)Instantiate(Resources.Load("prefabs/sounds/bgm/mainTheme", typeof(GameObject)));
+			((Object)bgm).name = "bgmMainMenu";
+			yield return new WaitForSeconds((float)0);
+			DontDestroyOnLoad(bgm.gameObject);
+		}
+		StartCoroutine(WaitAndFadeIn(8.7f));
+	}
+
+	public virtual IEnumerator WaitAndFadeIn(float secs)
+	{
+		Screen.orientation = ScreenOrientation.Landscape;
+		yield return new WaitForSeconds(secs);
+		Application.LoadLevel(1);
+	}
+
+	public virtual void Main()
+	{
+	}
+}

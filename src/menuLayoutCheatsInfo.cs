@@ -1,0 +1,35 @@
+using UnityEngine;
+using Boo.Lang;
+using Boo.Lang.Runtime;
+
+[global::System.Serializable]
+public class menuLayoutCheatsInfo : MonoBehaviour
+{
+	private GUIText myGuiTexture;
+
+	public virtual void Awake()
+	{
+	}
+
+	public virtual void Start()
+	{
+		object component;
+		myGuiTexture = ((component = ((Component)this).gameObject.GetComponent(typeof(GUIText))) as GUIText).guiText;
+		float num = (0f - (float)Screen.width) * 0.4f;
+		Vector2 pixelOffset_ = myGuiTexture.pixelOffset;
+		pixelOffset_.x = num;
+		myGuiTexture.pixelOffset = pixelOffset_;
+		float num3 = (0f - (float)Screen.height) * 0.6f;
+		Vector2 pixelOffset_2 = myGuiTexture.pixelOffset;
+		pixelOffset_2.y = num3;
+		myGuiTexture.pixelOffset = pixelOffset_2;
+		myGuiTexture.text = RuntimeServices.op_Addition(myGuiTexture.text, "This game will upload your name, scores,\n");
+		myGuiTexture.text = RuntimeServices.op_Addition(myGuiTexture.text, "e-mail (not required) and zip code (not required)\n");
+		myGuiTexture.text = RuntimeServices.op_Addition(myGuiTexture.text, "to our high score database. To turn this feature\n");
+		myGuiTexture.text = RuntimeServices.op_Addition(myGuiTexture.text, "off and skip registration, select AutoUpload OFF.");
+	}
+
+	public virtual void Main()
+	{
+	}
+}
