@@ -6,7 +6,7 @@ using Boo.Lang.Runtime;
 using UnityScript.Lang;
 
 [global::System.Serializable]
-public class depositButton : MonoBehaviour
+public class depositButton : MonoBehaviour, StoreDelegate
 {
 	public GUISkin guiSkin;
 
