@@ -1,27 +1,21 @@
 using UnityEngine;
 
 /// <summary>
-/// The on-screen pad of the move stick (object "bPadStick", drawn by its GUIQuadObj). Touches come
-/// in screen pixels with y up from the bottom, while GUIQuadObj draws with y down from the top.
+/// The on-screen pad of the move stick (object "bPadStick", drawn by its GUIQuadObj, which draws with
+/// y down from the top). iPhoneAnalogSticks gives the touch while down, in screen pixels with y up
+/// from the bottom, and on release the rest spot (75, 245), already in GUIQuadObj's coordinates: by
+/// the stick zone's centre.
 /// </summary>
 [System.Serializable]
+[RequireComponent(typeof(GUIQuadObj))]
 public class ButtonStatesStick : MonoBehaviour
 {
-	// Where the pad rests when the stick is released, in GUIQuadObj's coordinates.
-	public Vector2 restSpot = new Vector2(75, 245);
-
 	/// <summary>
-	/// While down the pad follows the touch at (x, y); when released it goes back to restSpot.
+	/// While down the pad follows the touch at (x, y); when released it goes to the given rest spot (x, y).
 	/// </summary>
 	public virtual void CustomUpdate(bool down, int x, int y)
 	{
 		GUIQuadObj pad = GetComponent(typeof(GUIQuadObj)) as GUIQuadObj;
-		if (down)
-		{
-			pad.mLocation.x = x;
-			pad.mLocation.y = Screen.height - y;
-		}
-		else
-			pad.mLocation = restSpot;
+		pad.mLocation = new Vector2(x, down ? Screen.height - y : y);
 	}
 }
