@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine's player loop: the scene's objects, messages found by name
-// (Awake, Main, OnEnable, Start, Update, LateUpdate, OnGUI), coroutines, invokes, Instantiate's
-// deep copy, end-of-frame Destroy and level loads.
+// (Awake, Main, OnEnable, Start, Update, LateUpdate, OnGUI), coroutines, invokes (which, as in
+// Unity, go on while their object is inactive), Instantiate's deep copy, end-of-frame Destroy and
+// level loads.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -107,7 +108,7 @@ namespace UnityEngine
 			foreach (var i in invokes.Where(i => i.due <= Time.time).ToList())
 			{
 				if (i.rate < 0) invokes.Remove(i); else i.due += Math.Max(i.rate, 1e-4f);
-				if (Live(i.owner)) Call(i.owner, i.method);
+				if (!i.owner.destroyed && i.owner.gameObject.inScene) Call(i.owner, i.method);
 			}
 			foreach (var co in coroutines.ToList())
 			{
