@@ -200,13 +200,14 @@ namespace UnityEngine
 		public override string ToString() => $"RGBA({r:F3}, {g:F3}, {b:F3}, {a:F3})";
 	}
 
-	/// <summary>Seedable like Unity's: Range(int, int) leaves out the top, Range(float, float) takes both ends.</summary>
+	/// <summary>Seedable like Unity's: Range(int, int) leaves out the top (given the wrong way round, it
+	/// leaves out the lower: Range(50, 30) gives 31..50), Range(float, float) takes both ends.</summary>
 	public static class Random
 	{
 		static int seedValue = Environment.TickCount;
 		static System.Random rng = new System.Random(seedValue);
 		public static int seed { get => seedValue; set { seedValue = value; rng = new System.Random(value); } }
-		public static int Range(int min, int max) => max <= min ? min : rng.Next(min, max);
+		public static int Range(int min, int max) => max == min ? min : max > min ? rng.Next(min, max) : min - rng.Next(0, min - max);
 		public static float Range(float min, float max) => min + (float)(rng.Next(0, int.MaxValue) / (double)(int.MaxValue - 1)) * (max - min);
 		public static float value => Range(0f, 1f);
 	}
