@@ -1,6 +1,6 @@
 // The host's part of the Unity engine stand-in: what Unity and the device would do around the
-// scripts. Tests, the example and anyone driving the scripts use it to reset the world, run frames
-// and set the screen and the player's input.
+// scripts. Tests, the example and anyone driving the scripts use it to reset the world, run frames,
+// see the scene's objects and set the screen and the player's input.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -15,6 +15,8 @@ namespace UnityEngine
 		/// <summary>The touches of the next frame.</summary>
 		public static readonly List<Touch> Touches = new List<Touch>();
 		public static bool QuitRequested { get; internal set; }
+		/// <summary>Every object in the scene, active or not.</summary>
+		public static GameObject[] Objects => Scene.objects.Where(g => !g.destroyed).ToArray();
 		static readonly HashSet<string> buttons = new HashSet<string>();
 		static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>();
 		static bool mouseHeld;
