@@ -5,6 +5,7 @@ using UnityEngine;
 /// Energy is saved by SavePlayerStates at the end of a level and read back on the next one.
 /// </summary>
 [System.Serializable]
+[RequireComponent(typeof(AudioSource))]
 public class player : MonoBehaviour
 {
 	public weaponManager myWeaponM;
