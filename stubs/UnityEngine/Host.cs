@@ -15,8 +15,8 @@ namespace UnityEngine
 		/// <summary>The touches of the next frame.</summary>
 		public static readonly List<Touch> Touches = new List<Touch>();
 		public static bool QuitRequested { get; internal set; }
-		/// <summary>The objects in the scene now.</summary>
-		public static IEnumerable<GameObject> Objects => Scene.objects.Where(g => !g.destroyed).ToList();
+		/// <summary>Every object in the scene, active or not.</summary>
+		public static GameObject[] Objects => Scene.objects.Where(g => !g.destroyed).ToArray();
 		static readonly HashSet<string> buttons = new HashSet<string>();
 		static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>();
 		static bool mouseHeld;

@@ -86,8 +86,10 @@ namespace UnityEngine
 			return t.gameObject;
 		}
 
+		// Components are the engine's or the scripts' (the assemblies that reference the engine).
 		static Type ComponentType(string name) =>
-			AppDomain.CurrentDomain.GetAssemblies().SelectMany(a => { try { return a.GetTypes(); } catch { return new Type[0]; } })
-				.First(t => t.Name == name && typeof(Component).IsAssignableFrom(t));
+			AppDomain.CurrentDomain.GetAssemblies()
+				.Where(a => a == typeof(Component).Assembly || a.GetReferencedAssemblies().Any(r => r.Name == typeof(Component).Assembly.GetName().Name))
+				.SelectMany(a => a.GetTypes()).First(t => t.Name == name && typeof(Component).IsAssignableFrom(t));
 	}
 }
