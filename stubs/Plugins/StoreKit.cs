@@ -6,9 +6,6 @@ using System.Collections.Generic;
 public class StoreKitTransaction
 {
 	public string productIdentifier;
-	public string transactionIdentifier;
-	public string base64EncodedTransactionReceipt;
-	public int quantity;
 }
 
 public static class StoreKitManager

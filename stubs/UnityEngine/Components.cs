@@ -19,12 +19,7 @@ namespace UnityEngine
 	public class Texture2D : Texture { }
 	public class Font : Object { }
 	public class AudioClip : Object { }
-	public class Material : Object
-	{
-		public Color color = Color.white;
-		public Texture mainTexture;
-		public Vector2 mainTextureOffset;
-	}
+	public class Material : Object { }
 	public class TextAsset : Object
 	{
 		public TextAsset(string text) { this.text = text; }
@@ -40,7 +35,6 @@ namespace UnityEngine
 		void Awake() { if (playOnAwake) Play(); }
 		public void Play() => isPlaying = true;
 		public void Stop() => isPlaying = false;
-		public void PlayOneShot(AudioClip clip) => isPlaying = true;
 	}
 
 	public class Collider : Component
@@ -65,8 +59,7 @@ namespace UnityEngine
 
 	public class Rigidbody : Component
 	{
-		public bool isKinematic, useGravity = true, detectCollisions = true;
-		public Vector3 velocity;
+		public bool isKinematic, detectCollisions = true;
 		public float mass = 1;
 		public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force) { }
 		public void AddExplosionForce(float explosionForce, Vector3 explosionPosition, float explosionRadius, float upwardsModifier = 0, ForceMode mode = ForceMode.Force) { }
@@ -86,14 +79,11 @@ namespace UnityEngine
 	{
 		public string text = "";
 		public Vector2 pixelOffset;
-		public Font font;
-		public Material material;
 	}
 
 	public class GUITexture : Behaviour
 	{
 		public Texture texture;
-		public Color color = Color.gray;
 		public Rect pixelInset;
 		// The rect on the screen: the transform's viewport position plus the pixel inset.
 		public bool HitTest(Vector3 screenPosition)
@@ -123,12 +113,11 @@ namespace UnityEngine
 	{
 		public string name;
 		public AnimationClip clip;
-		public float speed = 1, weight, time;
+		public float speed = 1, weight;
 		public int layer;
 		public bool enabled;
 		public WrapMode wrapMode;
 		public List<Transform> mixingTransforms = new List<Transform>();
-		public float normalizedTime => clip != null && clip.length > 0 ? time / clip.length : 0;
 		public void AddMixingTransform(Transform mix) => mixingTransforms.Add(mix);
 	}
 
@@ -137,7 +126,6 @@ namespace UnityEngine
 	{
 		public WrapMode wrapMode;
 		public AnimationClip clip;
-		public bool playAutomatically = true;
 		public List<AnimationState> states = new List<AnimationState>();
 
 		public AnimationState this[string name]
@@ -158,7 +146,6 @@ namespace UnityEngine
 			var s = this[newName];
 			s.clip = clip;
 		}
-		public AnimationClip GetClip(string name) => this[name].clip;
 
 		public bool Play(string animation, PlayMode mode = PlayMode.StopSameLayer)
 		{
@@ -170,7 +157,6 @@ namespace UnityEngine
 			}
 			s.enabled = true;
 			s.weight = 1;
-			s.time = 0;
 			return true;
 		}
 		public bool Play() => clip != null && Play(clip.name);

@@ -6,20 +6,16 @@ namespace UnityEngine
 	public class GUIStyleState
 	{
 		public Texture2D background;
-		public Color textColor;
 	}
 
 	public class GUIStyle
 	{
 		public GUIStyleState normal = new GUIStyleState();
-		public Font font;
-		public int fontSize;
 	}
 
 	public class GUISkin : Object
 	{
-		public GUIStyle box = new GUIStyle(), button = new GUIStyle(), label = new GUIStyle(), textArea = new GUIStyle(), window = new GUIStyle();
-		public Font font;
+		public GUIStyle box = new GUIStyle(), button = new GUIStyle();
 	}
 
 	public static class GUI

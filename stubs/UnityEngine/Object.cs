@@ -106,8 +106,6 @@ namespace UnityEngine
 
 		public static GameObject Find(string name) =>
 			Scene.objects.FirstOrDefault(g => !g.destroyed && g.name == name && g.activeInHierarchy);
-		public static GameObject FindWithTag(string tag) =>
-			Scene.objects.FirstOrDefault(g => !g.destroyed && g.tag == tag && g.activeInHierarchy);
 	}
 
 	public class Component : Object
@@ -152,20 +150,16 @@ namespace UnityEngine
 
 	public class MonoBehaviour : Behaviour
 	{
-		public bool useGUILayout = true;
-
 		public static void print(object message) => Debug.Log(message);
 
 		public Coroutine StartCoroutine(IEnumerator routine) => Scene.StartCoroutine(this, routine);
 		public Coroutine StartCoroutine(string methodName) => StartCoroutine((IEnumerator)Scene.Call(this, methodName));
-		public void StopAllCoroutines() => Scene.coroutines.RemoveAll(c => c.owner == this);
 
 		public void Invoke(string methodName, float time) => Scene.invokes.Add(new Scene.Invocation { owner = this, method = methodName, due = Time.time + time, rate = -1 });
 		public void InvokeRepeating(string methodName, float time, float repeatRate) =>
 			Scene.invokes.Add(new Scene.Invocation { owner = this, method = methodName, due = Time.time + time, rate = repeatRate });
 		public void CancelInvoke() => Scene.invokes.RemoveAll(i => i.owner == this);
 		public void CancelInvoke(string methodName) => Scene.invokes.RemoveAll(i => i.owner == this && i.method == methodName);
-		public bool IsInvoking(string methodName) => Scene.invokes.Any(i => i.owner == this && i.method == methodName);
 	}
 
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]

@@ -10,9 +10,9 @@ namespace UnityEngine
 	public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
 	public enum ScreenOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight, AutoRotation, Landscape = LandscapeLeft }
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
-	public enum KeyCode { None = 0, Backspace = 8, Return = 13, Escape = 27, Space = 32 }
-	[Flags] public enum CollisionFlags { None = 0, Sides = 1, Above = 2, Below = 4 }
-	public enum ForceMode { Force, Impulse, VelocityChange, Acceleration }
+	public enum KeyCode { None = 0, Return = 13 }
+	[Flags] public enum CollisionFlags { None = 0, Below = 4 }
+	public enum ForceMode { Force }
 
 	public static class Application
 	{
@@ -47,7 +47,6 @@ namespace UnityEngine
 		public Vector2 position, deltaPosition;
 		public TouchPhase phase;
 		public float deltaTime;
-		public int tapCount;
 	}
 
 	public static class Input
@@ -68,12 +67,8 @@ namespace UnityEngine
 		public static bool GetButton(string buttonName) => buttons.Contains(buttonName);
 		public static bool GetButtonDown(string buttonName) => buttons.Contains(buttonName) && !lastButtons.Contains(buttonName);
 		public static bool GetButtonUp(string buttonName) => !buttons.Contains(buttonName) && lastButtons.Contains(buttonName);
-		public static bool GetKey(KeyCode key) => keys.Contains(key);
-		public static bool GetKeyDown(KeyCode key) => keys.Contains(key) && !lastKeys.Contains(key);
 		public static bool GetKeyUp(KeyCode key) => !keys.Contains(key) && lastKeys.Contains(key);
-		public static bool GetMouseButton(int button) => button == 0 && mouseHeld;
 		public static bool GetMouseButtonDown(int button) => button == 0 && mouseHeld && !lastMouseHeld;
-		public static bool GetMouseButtonUp(int button) => button == 0 && !mouseHeld && lastMouseHeld;
 	}
 
 	public static class PlayerPrefs
@@ -81,12 +76,9 @@ namespace UnityEngine
 		internal static readonly Dictionary<string, object> values = new Dictionary<string, object>();
 		public static int GetInt(string key, int defaultValue = 0) => values.TryGetValue(key, out var v) && v is int i ? i : defaultValue;
 		public static void SetInt(string key, int value) => values[key] = value;
-		public static float GetFloat(string key, float defaultValue = 0) => values.TryGetValue(key, out var v) && v is float f ? f : defaultValue;
-		public static void SetFloat(string key, float value) => values[key] = value;
 		public static string GetString(string key, string defaultValue = "") => values.TryGetValue(key, out var v) && v is string s ? s : defaultValue;
 		public static void SetString(string key, string value) => values[key] = value;
 		public static bool HasKey(string key) => values.ContainsKey(key);
-		public static void DeleteKey(string key) => values.Remove(key);
 		public static void DeleteAll() => values.Clear();
 		public static void Save() { }
 	}
@@ -99,8 +91,6 @@ namespace UnityEngine
 			Host.Log.Add(line);
 			Console.WriteLine(line);
 		}
-		public static void LogWarning(object message) => Log(message);
-		public static void LogError(object message) => Log(message);
 	}
 
 	public static class RenderSettings
@@ -108,7 +98,6 @@ namespace UnityEngine
 		public static bool fog;
 		public static Color fogColor = Color.gray;
 		public static Color ambientLight = new Color(0.2f, 0.2f, 0.2f);
-		public static float fogDensity = 0.01f;
 	}
 
 	public static class SystemInfo
