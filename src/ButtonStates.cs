@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Shared by the GUITexture buttons: the mouse going down on this object's GUITexture latches a
-/// press, which stays until a caller clears it with SetIsPressed(false).
+/// Shared by the GUITexture buttons: the mouse going down on this object's GUITexture starts a
+/// press, which lasts until the mouse button is released or a caller clears it with SetIsPressed(false).
 /// </summary>
 [System.Serializable]
 public class ButtonStates : MonoBehaviour
@@ -13,6 +13,8 @@ public class ButtonStates : MonoBehaviour
 	{
 		if (Input.GetMouseButtonDown(0) && (GetComponent(typeof(GUITexture)) as GUITexture).HitTest(Input.mousePosition))
 			isPressed = true;
+		else if (Input.GetMouseButtonUp(0))
+			isPressed = false;
 	}
 
 	public virtual bool GetIsPressed()

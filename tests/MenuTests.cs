@@ -128,6 +128,10 @@ public class MenuTests
 		Click(305, 5);
 		Assert.Equal("Ann", PlayerPrefs.GetString("Profile Name"));
 		Assert.Equal("a@b.c", PlayerPrefs.GetString("Profile Email"));
+		// Back's press ends with the tap: an edit after it is saved by Next.
+		TypeAt(200, 180, "y");
+		Click(405, 5);
+		Assert.Equal("a@b.cxy", PlayerPrefs.GetString("Profile Email"));
 	}
 
 	[Fact]
@@ -171,6 +175,9 @@ public class MenuTests
 		Assert.Equal("Auto Upload On", on.text);
 		Click(55, 5);
 		Assert.Equal(0, PlayerPrefs.GetInt("Auto Upload", 1));
+		// No's press ended with its tap, so Yes wins again.
+		Click(5, 5);
+		Assert.Equal(1, PlayerPrefs.GetInt("Auto Upload"));
 	}
 
 	[Fact]

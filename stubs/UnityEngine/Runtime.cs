@@ -69,6 +69,7 @@ namespace UnityEngine
 		public static bool GetButtonUp(string buttonName) => !buttons.Contains(buttonName) && lastButtons.Contains(buttonName);
 		public static bool GetKeyUp(KeyCode key) => !keys.Contains(key) && lastKeys.Contains(key);
 		public static bool GetMouseButtonDown(int button) => button == 0 && mouseHeld && !lastMouseHeld;
+		public static bool GetMouseButtonUp(int button) => button == 0 && !mouseHeld && lastMouseHeld;
 	}
 
 	public static class PlayerPrefs
