@@ -110,7 +110,7 @@ public class StoreAnalyticsTests
 	}
 
 	[Fact]
-	public void ITunesStoreIsUnpaidUntilTheStoreReportsAPurchase()
+	public void ITunesStoreIsUnpaidUntilTheStoreReportsAPurchaseAndDeafOnceUnloaded()
 	{
 		Application.internetReachability = NetworkReachability.NotReachable; // the menu's analytics stay out of the log
 		Menu(typeof(ITunesStore));
@@ -127,6 +127,13 @@ public class StoreAnalyticsTests
 		TheStore.AttemptPurchase("coins");
 		Assert.Equal(new[] { "requestProductData coins", "purchaseProduct coins 1" }, StoreKitBinding.Requests);
 		Assert.Equal(25000, PlayerPrefs.GetInt("playerMoney"));
+
+		// Once the menu is unloaded, a purchase reaches neither the removed store nor its depositButton.
+		Application.LoadLevel(2);
+		Host.Step();
+		int lines = Host.Log.Count;
+		StoreKitManager.RaisePurchaseSuccessful("coins", "receipt", 1);
+		Assert.Equal(lines, Host.Log.Count);
 	}
 
 	[Fact]

@@ -88,8 +88,10 @@ public class ZombieTests
 		}
 		Host.Step();
 		var near = Near(p, new Vector3(15, 0, 0));
-		Host.Run(0.5f);
+		// It looks every 0.5 s, then closes in.
+		Host.Run(0.6f);
 		Assert.True(near.playerSpotted);
+		Host.Run(0.3f);
 		Assert.True(Dist(near, p) < 15);
 		for (int i = 0; i < 150 && !Attacking(near); i++) Host.Step();
 		Assert.True(Attacking(near));

@@ -26,7 +26,9 @@ namespace UnityEngine
 	{
 		public static float time { get; internal set; }
 		public static float deltaTime { get; internal set; }
-		public static float realtimeSinceStartup => time;
+		// Real time since the program started: unlike time, it moves within a frame, as on a device.
+		static readonly System.Diagnostics.Stopwatch clock = System.Diagnostics.Stopwatch.StartNew();
+		public static float realtimeSinceStartup => (float)clock.Elapsed.TotalSeconds;
 	}
 
 	public static class Screen

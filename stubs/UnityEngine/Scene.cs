@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine's player loop: the scene's objects, messages found by name
 // (Awake, Main, OnEnable, Start, Update, LateUpdate, OnGUI), coroutines, invokes (which, as in
 // Unity, go on while their object is inactive), Instantiate's deep copy, end-of-frame Destroy and
-// level loads.
+// level loads (both with OnDisable).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -144,6 +144,9 @@ namespace UnityEngine
 
 		static void Remove(GameObject g)
 		{
+			// As in Unity, the enabled scripts of active objects get OnDisable as they go.
+			foreach (var b in g.transform.Hierarchy().Where(t => t.gameObject.activeInHierarchy).SelectMany(t => t.gameObject.components.OfType<Behaviour>()).ToList())
+				if (b.awoken && b.enabled && !b.destroyed) Call(b, "OnDisable");
 			g.transform.parentT?.children.Remove(g.transform);
 			foreach (var t in g.transform.Hierarchy().ToList())
 			{
