@@ -72,7 +72,7 @@ namespace UnityEngine
 				foreach (var c in t.gameObject.components.ToArray())
 				{
 					if (active) { if (!c.awoken) Wake(c); else if (!(c is Behaviour b) || b.enabled) Call(c, "OnEnable"); }
-					else { Call(c, "OnDisable"); coroutines.RemoveAll(r => r.owner == c); }
+					else { if (!(c is Behaviour d) || d.enabled) Call(c, "OnDisable"); coroutines.RemoveAll(r => r.owner == c); }
 				}
 			}
 		}
@@ -144,9 +144,8 @@ namespace UnityEngine
 
 		static void Remove(GameObject g)
 		{
-			// As in Unity, the enabled scripts of active objects get OnDisable as they go.
-			foreach (var b in g.transform.Hierarchy().Where(t => t.gameObject.activeInHierarchy).SelectMany(t => t.gameObject.components.OfType<Behaviour>()).ToList())
-				if (b.awoken && b.enabled && !b.destroyed) Call(b, "OnDisable");
+			// As in Unity, an active object's enabled scripts get OnDisable as it goes.
+			if (g.activeInHierarchy) ActivationChanged(g, false);
 			g.transform.parentT?.children.Remove(g.transform);
 			foreach (var t in g.transform.Hierarchy().ToList())
 			{
