@@ -16,12 +16,11 @@ public class BossFinalFightTrigger : MonoBehaviour
 
     public void  OnTriggerEnter(Collider other)
     {
-		// The flag is set before the name check, so if something other than the player enters
-		// first, the boss never spawns.
+		// Only the player's entry sets the flag, so the boss spawns once, when the player enters.
 		if(!alreadyEntered){
-			alreadyEntered = true;
 			if(other.gameObject.name == "player")
 			{
+				alreadyEntered = true;
 				// Runs on the theme manager, so the spawn keeps going after this trigger goes
 				// away.
 				themeManagerHordeFightTrigger.StartCoroutine(themeManagerHordeFightTrigger.SpawnBoss());

@@ -5,6 +5,8 @@ public class MoneyExpManager : MonoBehaviour
 {
 	private int playerMoney;
 	private int playerExp;
+	private int savedMoney;
+	private int savedExp;
 	private bool isDemo;
 	
 	/// <summary>
@@ -33,6 +35,8 @@ public class MoneyExpManager : MonoBehaviour
 			playerMoney = 8000;
 		}
 		CheckForCheats();
+		savedMoney = playerMoney;
+		savedExp = playerExp;
 	}
 	
 	/// <summary>
@@ -95,20 +99,22 @@ public class MoneyExpManager : MonoBehaviour
 			playerMoney = playerMoney + 30000;
 			PlayerPrefs.SetInt("PlayerReward",1);
 		}
-		// Totals add the whole current balance, not just this reward: 2000 held plus 15000 won
-		// adds 17000.
+		// Totals add what the balance gained since it was loaded or last saved here: 2000 held
+		// plus 15000 won adds 15000.
 		if (!CheatManager.IsCheatOn()) {
 			var   money = PlayerPrefs.GetInt("Total Money Earned",0);
-			PlayerPrefs.SetInt("Total Money Earned",money + playerMoney);
-			Debug.Log("Total Money Earned:" + money + playerMoney);
+			PlayerPrefs.SetInt("Total Money Earned",money + playerMoney - savedMoney);
+			Debug.Log("Total Money Earned:" + (money + playerMoney - savedMoney));
 			var   exp = PlayerPrefs.GetInt("Total EXP Earned",0);
-			PlayerPrefs.SetInt("Total EXP Earned",exp + playerExp);
-			Debug.Log("Total EXP Earned:" + exp + playerExp);
+			PlayerPrefs.SetInt("Total EXP Earned",exp + playerExp - savedExp);
+			Debug.Log("Total EXP Earned:" + (exp + playerExp - savedExp));
 		}
 		else 
 			Debug.Log("CAN'T SAVE DATA!");
 		PlayerPrefs.SetInt("playerMoney",playerMoney);
 		PlayerPrefs.SetInt("playerExp",playerExp);
+		savedMoney = playerMoney;
+		savedExp = playerExp;
 		// Keeps the highest balance and experience ever saved.
 		if (PlayerPrefs.GetInt("maxMoneyEarned") < playerMoney)
 			PlayerPrefs.SetInt("maxMoneyEarned",playerMoney);

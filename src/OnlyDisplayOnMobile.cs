@@ -4,24 +4,27 @@ using UnityEngine;
 public class OnlyDisplayOnMobile : MonoBehaviour
 {
 	public virtual void  Start (){
-		SetRenderersEnabled(true);
+		SetRenderersEnabled(Application.platform == RuntimePlatform.IPhonePlayer || Application.platform == RuntimePlatform.Android);
 	}
 	
 	/// <summary>
-	/// Only logs each Renderer and GUIText found under this object; the flag is logged but no
-	/// component changes.
+	/// Shows or hides each Renderer and GUIText found under this object, logging each one.
 	/// </summary>
 	public virtual void  SetRenderersEnabled ( bool use  ){
 		Debug.Log("ENABLED:" + use);
 		var   renderers = gameObject.GetComponentsInChildren(typeof( Renderer));
 		if (renderers !=null ) {
-			foreach (Component renderer in renderers)
+			foreach (Renderer renderer in renderers) {
+				renderer.enabled = use;
 				Debug.Log("   Disabled");
+			}
 		}
 		var   texts = gameObject.GetComponentsInChildren(typeof( GUIText));
 		if (texts !=null ) {
-			foreach (Component text in texts)
+			foreach (GUIText text in texts) {
+				text.enabled = use;
 				Debug.Log("   Disabled");
+			}
 		}
 	}
 }

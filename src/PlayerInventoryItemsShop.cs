@@ -665,16 +665,15 @@ public class PlayerInventoryItemsShop : MonoBehaviour
         PlayerPrefs.SetInt("itemsQt9", this.itemsItemArray[9].quantity);
         PlayerPrefs.SetInt("itemsQt10", this.itemsItemArray[10].quantity);
         PlayerPrefs.SetInt("itemsQt11", this.itemsItemArray[11].quantity);
-        // Repeats the slot 12 default from loading. Since loading always creates these keys when a
-        // save exists, the else branch only runs if defaults were used and nothing was stored yet.
+        // Since loading always creates these keys when a save exists, the else branch only runs
+        // on a new game, whose slot 12 quantity started at the default and may have been bought.
         if (PlayerPrefs.HasKey("itemsQt12"))
         {
             PlayerPrefs.SetInt("itemsQt12", this.itemsItemArray[12].quantity);
         }
         else
         {
-            PlayerPrefs.SetInt("itemsQt12", 2);
-            this.itemsItemArray[12].quantity = 2;
+            PlayerPrefs.SetInt("itemsQt12", this.itemsItemArray[12].quantity);
         }
 
         PlayerPrefs.SetInt("itemsUk0", this.itemsUnlocked[0]);

@@ -127,22 +127,21 @@ public class ProfileButtonController : MonoBehaviour
 		emailText.pixelOffset = new Vector2(-screenHeight-50, emailText.pixelOffset.y);
 		emailText.pixelOffset = new Vector2(emailText.pixelOffset.x, -screenHeight*.40f);
 
-		// Return saves every field. A newline typed into a field also saves it after dropping the
-		// last character, which assumes the newline is at the end.
+		// Return saves every field. A newline typed into a field also saves it, without the newline.
 		if(Input.GetKeyUp(KeyCode.Return)|| (newNameText != string.Empty && newNameText.Contains("\n"))){
 			if (newNameText.Contains("\n"))
-					newNameText = newNameText.Substring(0,newNameText.Length-1);
+					newNameText = newNameText.Replace("\n",string.Empty);
 			UpdateProfile(newNameText,"Name");
 		}
 		
 		if(Input.GetKeyUp(KeyCode.Return)|| (newEmailText != string.Empty && newEmailText.Contains("\n"))){
 			if (newEmailText.Contains("\n"))
-					newEmailText = newEmailText.Substring(0,newEmailText.Length-1);
+					newEmailText = newEmailText.Replace("\n",string.Empty);
 			UpdateProfile(newEmailText,"Email");
 		}
 		if(Input.GetKeyUp(KeyCode.Return)|| (newZipText != string.Empty && newZipText.Contains("\n"))){
 			if (newZipText.Contains("\n"))
-					newZipText = newZipText.Substring(0,newZipText.Length-1);
+					newZipText = newZipText.Replace("\n",string.Empty);
 			UpdateProfile(newZipText,"Zip");
 		}
 	}

@@ -769,9 +769,9 @@ public class StreetBuilder : MonoBehaviour {
 					}				
 				}else{
 					if (streetP.transform.rotation.y == 0 || streetP.transform.rotation.y == 180){
-						carPos.z = (Random.Range(0,10));
+						carPos.z = -(Random.Range(0,10));
 					}else{
-						carPos.x = (Random.Range(0,10));
+						carPos.x = -(Random.Range(0,10));
 					}
 				}
 				carPos.y = 10.11f;

@@ -301,9 +301,9 @@ public class boss : MonoBehaviour
 		cachedAnimation.wrapMode = WrapMode.Loop;
 		
 		
-		// Random.Range(int,int) excludes its upper bound, so Range(0,1) always returns 0; the
-		// wander branch is never taken here and the boss starts idle.
-		if(Mathf.Round(Random.Range(0,1)) == 1)
+		// Random.Range(int,int) excludes its upper bound, so Range(0,2) is a coin flip between
+		// wandering and idling.
+		if(Mathf.Round(Random.Range(0,2)) == 1)
 			zombieWandering = true;
 		else
 			zombieAnimIndex = (int)Mathf.Round(Random.Range(1,3));
@@ -527,6 +527,7 @@ public class boss : MonoBehaviour
 					if (playerDistance > 7 && !audioSourceWalk.isPlaying)
 					{			
 						audioSourceWalk.pitch = Random.Range(0.75f,1.25f);
+						audioSourceWalk.clip = boss_walk1;
 						audioSourceWalk.Play();
 					}
 
@@ -847,6 +848,10 @@ public class boss : MonoBehaviour
 			audioSourceWooshs.Play();
 			
 			
+			allowDamage = true;
+		}
+		else
+		{
 			allowDamage = true;
 		}
 	}

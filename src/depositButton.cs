@@ -54,7 +54,7 @@ public class depositButton : MonoBehaviour, StoreDelegate
 
 	public virtual float GetProgress()
 	{
-		return (float)((!RuntimeServices.EqualityOperator(lastWWWused, null)) ? lastWWWused.uploadProgress : 0);
+		return (float)((!RuntimeServices.EqualityOperator(lastWWWused, null)) ? lastWWWused.progress : 0);
 	}
 
 	public virtual void Awake()

@@ -55,7 +55,7 @@ public class heyzap : MonoBehaviour
 
 	public virtual float GetProgress()
 	{
-		return (float)((!RuntimeServices.EqualityOperator(lastWWWused, null)) ? lastWWWused.uploadProgress : 0);
+		return (float)((!RuntimeServices.EqualityOperator(lastWWWused, null)) ? lastWWWused.progress : 0);
 	}
 
 	public virtual void Awake()

@@ -105,7 +105,7 @@ public MouseLookiPhone look2;
 						fpsWalkeriPhone.SetMoveDirection(tempVector);
 					} else {
 						tempVector = lDiff3;
-						if(lDiff.y <= 0 && lDiff.y >= -64){
+						if(lDiff.y <= 0 && lDiff.y >= -70){
 							tempVector.z = -64;
 							fpsWalkeriPhone.SetMoveDirection(tempVector);
 						} else if(lDiff.y >= 0 && lDiff.y <= 70){
@@ -116,8 +116,9 @@ public MouseLookiPhone look2;
 								tempVector.z = -70;
 								fpsWalkeriPhone.SetMoveDirection(tempVector);
 							}
+							// Past 70 forward holds the speed the ramp reaches at 70.
 							if(lDiff.y > 70){
-								tempVector.z = 70;
+								tempVector.z = ((70+4)/64f * 100);
 								fpsWalkeriPhone.SetMoveDirection(tempVector);
 							}
 						}

@@ -34,6 +34,6 @@ public new IEnumerator WaitForDownload(WWW download) {
 	
 public float GetProgress(){
  	// Returns 0 until a request has been sent.
- 	return (lastWWWused == null) ? 0 : lastWWWused.uploadProgress;
+ 	return (lastWWWused == null) ? 0 : lastWWWused.progress;
 }
 }

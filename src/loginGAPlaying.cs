@@ -26,7 +26,7 @@ public new IEnumerator WaitForDownload(WWW download) {
 }
 	
 public float GetProgress(){
- 	// Gives the upload progress of the last request, or 0 if none has been sent.
- 	return (lastWWWused == null) ? 0 : lastWWWused.uploadProgress;
+ 	// Gives the progress of the last request, or 0 if none has been sent.
+ 	return (lastWWWused == null) ? 0 : lastWWWused.progress;
 }
 }

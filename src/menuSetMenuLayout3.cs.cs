@@ -35,7 +35,7 @@ public class menuSetMenuLayout3 : MonoBehaviour {
 		offset.x = -Screen.width - positionScale.x;		 
 		myGuiText.pixelOffset = offset;
 		offset = myGuiText.pixelOffset;
-		offset.y = -Screen.width * positionScale.y;
+		offset.y = -Screen.width - positionScale.y;
 		myGuiText.pixelOffset = offset;
 	}
 }

@@ -298,7 +298,7 @@ public class weaponManager : MonoBehaviour
     /// <summary>
     /// Returns true only for a clip weapon whose clip is empty (&lt; 1) while reserve remains. As a
     /// side effect it sets noMoreAmmoLeft, which GetNoMoreAmmoLeft then reports. For weapons 3 and
-    /// 9 the flag is set once ammo runs out, but it is never cleared in this branch.
+    /// 9 the flag follows the reserve alone.
     /// </summary>
     public virtual bool DoWeaponNeedReload(int weaponIndex)
     {
@@ -329,6 +329,10 @@ public class weaponManager : MonoBehaviour
             if ((playerWeaponsAmmoCount[(weaponIndex - 1)] < 1))
             {
                 noMoreAmmoLeft = true;
+            }
+            else
+            {
+                noMoreAmmoLeft = false;
             }
             return false;
         }

@@ -199,7 +199,7 @@ public class zombie : UnityEngine.MonoBehaviour
 		startRotation = (int)UnityEngine.Mathf.Round((float)UnityEngine.Random.Range(0, 360));
 		cachedTransform.Rotate(new UnityEngine.Vector3((float)0, (float)startRotation, (float)0));
 		cachedAnimation.wrapMode = UnityEngine.WrapMode.Loop;
-		if ((float)UnityEngine.Mathf.Round((float)UnityEngine.Random.Range(0, 1)) == (float)1)
+		if ((float)UnityEngine.Mathf.Round((float)UnityEngine.Random.Range(0, 2)) == (float)1)
 		{
 			zombieWandering = true;
 		}
@@ -684,8 +684,7 @@ public class zombie : UnityEngine.MonoBehaviour
 	/// </summary>
 	public virtual System.Collections.IEnumerator DamagePlayer(float waitTime, int damage)
 	{
-		// If the game is paused when this starts, the body is skipped entirely and allowDamage
-		// stays false.
+		// If the game is paused when this starts, the hit is skipped and only allowDamage is re-armed.
 		if (!gamePaused)
 		{
 			yield return new UnityEngine.WaitForSeconds(waitTime);
@@ -713,6 +712,10 @@ public class zombie : UnityEngine.MonoBehaviour
 			}
 			audioSourceWooshs.pitch = UnityEngine.Random.Range(0.75f, 1.25f);
 			audioSourceWooshs.Play();
+			allowDamage = true;
+		}
+		else
+		{
 			allowDamage = true;
 		}
 	}
@@ -799,6 +802,8 @@ public class zombie : UnityEngine.MonoBehaviour
 	/// </summary>
 	public virtual void ReinitializeZombie()
 	{
+		CancelInvoke("ChangeZombieLayer");
+		CancelInvoke("StopZombieAnims");
 		mj.active = true;
 		// After the first respawn the despawn and spawn distance is always 240.
 		zombieRandomSpawnDistance = (int)UnityEngine.Mathf.Round((float)UnityEngine.Random.Range(240, 240));

@@ -285,24 +285,26 @@ public class zombieManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The per-session keys are always written. The lifetime totals add this session's counts only
-	/// when cheats are off, while the max records update either way.
+	/// The per-session keys are always written. Only when cheats are off do the lifetime totals
+	/// add the kills made since those keys were last written; the max records update either way.
 	/// </summary>
 	public virtual void SaveStats()
 	{
+		int savedBossKilled = PlayerPrefs.GetInt("bossKilled");
+		int savedZombieKilled = PlayerPrefs.GetInt("zombieKilled");
 		PlayerPrefs.SetInt("bossKilled", this.bossKilled);
 		PlayerPrefs.SetInt("zombieKilled", this.zombieKilled);
 		if (!CheatManager.IsCheatOn())
 		{
 			// Defaults to 0 so a first save starts the lifetime total from zero.
 			int num = PlayerPrefs.GetInt("Boss Kill Count", 0);
-			PlayerPrefs.SetInt("Boss Kill Count", num + this.bossKilled);
+			PlayerPrefs.SetInt("Boss Kill Count", num + this.bossKilled - savedBossKilled);
 			if (this.Debug)
 			{
 				print(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Zombie Manager Bosses Killed:", (object)num), (object)this.bossKilled));
 			}
 			num = PlayerPrefs.GetInt("Zombie Kill Count", 0);
-			PlayerPrefs.SetInt("Zombie Kill Count", num + this.zombieKilled);
+			PlayerPrefs.SetInt("Zombie Kill Count", num + this.zombieKilled - savedZombieKilled);
 			if (this.Debug)
 			{
 				print(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Zombie Manager Zomies Killed:", (object)num), (object)this.zombieKilled));

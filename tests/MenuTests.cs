@@ -117,9 +117,9 @@ public class MenuTests
 		Assert.Equal("Email: a@b.c", p.emailText.text);
 		Assert.Equal("\n\n*Name (Handle) is Required", p.zipText.text);
 		// 480×320: the name box spans y 211..240 from the bottom, the e-mail box 163..192.
-		TypeAt(200, 230, "Bo\n");
-		Assert.Equal("AnnBo", PlayerPrefs.GetString("Profile Name"));
-		Assert.Equal("Saved Name as: AnnBo", p.nameText.text);
+		TypeAt(200, 230, "Bo\nb");
+		Assert.Equal("AnnBob", PlayerPrefs.GetString("Profile Name"));
+		Assert.Equal("Saved Name as: AnnBob", p.nameText.text);
 		TypeAt(200, 180, "x");
 		Assert.Equal("a@b.c", PlayerPrefs.GetString("Profile Email"));
 		Click(405, 5);
@@ -221,7 +221,7 @@ public class MenuTests
 		var c = Layout<menuSetMenuLayoutContinue>(0.5f, 0.25f, 2, 3, typeof(GUIQuadObj)).GetComponent<GUIQuadObj>();
 		Assert.Equal((new Vector2(240, 300), new Vector2(2, 3)), (c.mLocation, c.mScale));
 		Host.Step();
-		Assert.Equal(new Vector2(-490, -240), l3.pixelOffset);
+		Assert.Equal(new Vector2(-490, -480.5f), l3.pixelOffset);
 
 		// Other widths: menuSetMenuLayout3 waits for OnGUI, the continue button is not raised.
 		Host.SetScreen(1000, 600);
@@ -230,7 +230,7 @@ public class MenuTests
 		c = Layout<menuSetMenuLayoutContinue>(0.5f, 0.25f, 2, 3, typeof(GUIQuadObj)).GetComponent<GUIQuadObj>();
 		Assert.Equal(new Vector2(500, 150), c.mLocation);
 		Host.Step();
-		Assert.Equal(new Vector2(-1010, -500), w3.pixelOffset);
+		Assert.Equal(new Vector2(-1010, -1000.5f), w3.pixelOffset);
 	}
 
 	[Fact]

@@ -78,7 +78,7 @@ public class MovementTests
 		Assert.Equal(new Vector2(0, 0), Move(4, -4));
 		Assert.Equal(new Vector2(30, 37.5f), Move(30, 20));
 		Assert.Equal(new Vector2(-30, -64), Move(-30, -5));
-		Assert.Equal(new Vector2(70, 70), Move(100, 100));
+		Assert.Equal(new Vector2(70, 115.625f), Move(100, 100));
 		Assert.Equal(new Vector2(-70, -70), Move(-100, -100));
 		// A second finger landing in the move zone while it is held drives neither stick.
 		Touch(1, TouchPhase.Moved, 114, 106, 20, 0);
@@ -179,26 +179,35 @@ public class MovementTests
 		Host.Step();
 		Assert.True(anim.IsPlaying("shootUpperBody") && anim.IsPlaying("run") && !anim.IsPlaying("shoot"));
 		Assert.Equal(new[] { gun, spine }, anim["shootUpperBody"].mixingTransforms);
+		Host.SetButton("Jump", true);
+		Host.Step();
+		Assert.True(anim.IsPlaying("jump"));
 	}
 
 	[Fact]
-	public void ConveyorBeltLoopsItsClipAndOnlyDisplayOnMobileLogsItsParts()
+	public void ConveyorBeltLoopsItsClipAndOnlyDisplayOnMobileHidesItsPartsOffAPhone()
 	{
 		var belt = new GameObject("belt");
 		belt.AddComponent<MeshRenderer>();
 		var conveyor = new GameObject("conveyor").AddComponent<conveyorBelt>();
 		conveyor.du = belt;
 		conveyor.scrollSpeed = 0.5f;
-		var hud = new GameObject("hud");
-		hud.AddComponent<GUIText>();
-		Child(hud.transform, "icon").gameObject.AddComponent<MeshRenderer>();
-		Child(hud.transform, "label").gameObject.AddComponent<GUIText>();
-		hud.AddComponent<OnlyDisplayOnMobile>();
-		Host.Step();
+		Component[] Hud()
+		{
+			var hud = new GameObject("hud");
+			var parts = new Component[] { hud.AddComponent<GUIText>(), Child(hud.transform, "icon").gameObject.AddComponent<MeshRenderer>(), Child(hud.transform, "label").gameObject.AddComponent<GUIText>() };
+			hud.AddComponent<OnlyDisplayOnMobile>();
+			Host.Step();
+			return parts;
+		}
+		var shown = Hud();
 		Assert.True(belt.animation.IsPlaying("test"));
 		Assert.Equal(WrapMode.Loop, belt.animation.wrapMode);
 		Assert.Equal(2, belt.animation["test"].clip.length);
-		Assert.Equal(new[] { "ENABLED:True", "   Disabled", "   Disabled", "   Disabled" }, Host.Log.GetRange(Host.Log.Count - 4, 4));
+		Assert.Equal(new[] { "ENABLED:False", "   Disabled", "   Disabled", "   Disabled" }, Host.Log.GetRange(Host.Log.Count - 4, 4));
+		Assert.All(shown, c => Assert.False(c is Renderer r ? r.enabled : ((Behaviour)c).enabled));
+		Application.platform = RuntimePlatform.Android;
+		Assert.All(Hud(), c => Assert.True(c is Renderer r ? r.enabled : ((Behaviour)c).enabled));
 	}
 
 	[Fact]

@@ -62,24 +62,26 @@ public class ShopStoryTests
 	[Fact]
 	public void ShopShowsTheFirstItemBuysAConsumableAndSavesOnExitToScene8()
 	{
-		PlayerPrefs.SetInt("playerMoney", 1000);
+		PlayerPrefs.SetInt("playerMoney", 2000);
 		OpenShop();
 		Assert.Equal(12, items.Count(i => i.transform.localPosition.y == 1001));
 		Assert.Equal(new Vector3(0, -70, 5), items[0].transform.localPosition);
-		Assert.Equal(("about item1", "$50", "$1000"), (description.text, price.text, money.text));
+		Assert.Equal(("about item1", "$50", "$2000"), (description.text, price.text, money.text));
 
 		Press(Buy);
-		Assert.Equal(("item1 bought.", "$950", 2), (message.text, money.text, items[0].quantity));
+		Assert.Equal(("item1 bought.", "$1950", 2), (message.text, money.text, items[0].quantity));
+		Press(Back);
+		Press(Buy);
 		Press(Exit);
 		Host.Run(1.9f);
-		Assert.Equal((0, 1000), (Application.loadedLevel, Saved("playerMoney")));
+		Assert.Equal((0, 2000), (Application.loadedLevel, Saved("playerMoney")));
 		Host.Run(0.2f);
 		Assert.Equal(8, Application.loadedLevel);
-		Assert.Equal(950, Saved("playerMoney"));
-		// New-game defaults: slots 0, 1 (1 each), 3 (owned weapon) and 12 (2) unlocked.
+		Assert.Equal(700, Saved("playerMoney"));
+		// New-game defaults: slots 0, 1 (1 each), 3 (owned weapon) and 12 (2, one more bought) unlocked.
 		var qt = Enumerable.Range(0, 13).Select(i => Saved("itemsQt" + i));
 		var uk = Enumerable.Range(0, 13).Select(i => Saved("itemsUk" + i));
-		Assert.Equal(new[] { 2, 1, 0, 1, 0, 0, 0, 0, 0, 0, 0, 0, 2 }, qt);
+		Assert.Equal(new[] { 2, 1, 0, 1, 0, 0, 0, 0, 0, 0, 0, 0, 3 }, qt);
 		Assert.Equal(new[] { 1, 1, 0, 1, 0, 0, 0, 0, 0, 0, 0, 0, 1 }, uk);
 		Assert.All(Enumerable.Range(0, 9), i => Assert.Equal(0, Saved("playerWeaponsAmmoCount" + i)));
 		Assert.NotNull(GameObject.Find("bgmShop"));

@@ -86,6 +86,10 @@ public class WeaponLevelEndTests
 		wm.ChangeWeapon(9);
 		Assert.Equal(new[] { "chainsawP" }, Active());
 		Assert.Equal("1200 : Chainsaw", wm.myAmmoText.text);
+		wm.FireAWeapon(9, 1200);
+		Assert.False(wm.DoWeaponNeedReload(9) || !wm.GetNoMoreAmmoLeft());
+		wm.AddAmmoToMountedWeapon();
+		Assert.False(wm.DoWeaponNeedReload(9) || wm.GetNoMoreAmmoLeft());
 		wm.ChangeWeapon(2);
 		wm.AddAmmoToMountedWeapon();
 		wm.AddAmmoToThisWeapon(2);
@@ -153,7 +157,7 @@ public class WeaponLevelEndTests
 		Assert.Equal(2, PlayerPrefs.GetInt("Level Index"));
 		var t = Scores();
 		Assert.Equal(new[] { "1", "7", "1", "$5000", "", "$7000" }, t.Select(x => x.text));
-		Assert.Equal(new[] { "7 | 7 kills | tvR", "2 | 2 Days | tv8", "1 | 1 kills | tv9", "7000 | $7000 | tv7" }, Submitted());
+		Assert.Equal(new[] { "7 | 7 kills | tvR", "2 | 2 Days | tv8", "1 | 1 kills | tv9", "5000 | $5000 | tv7" }, Submitted());
 	}
 
 	[Fact]
@@ -211,18 +215,18 @@ public class WeaponLevelEndTests
 		Assert.Equal(1000, m.GetPlayerMoney());
 		Assert.Equal(1200, PlayerPrefs.GetInt("playerMoney"));
 		m.AddMoney(50);
+		m.AddExp(15);
 		Assert.Equal(1050, PlayerPrefs.GetInt("playerMoney"));
-		int total = 0;
 		foreach (var (index, hit, reward, flag) in new[] { (1, true, 5000, 0), (3, false, 15000, 1), (2, true, 10000, 0), (2, false, 30000, 1) })
 		{
 			int before = m.GetPlayerMoney();
 			m.SaveMoneyExpState(index, hit);
 			Assert.Equal(before + reward, PlayerPrefs.GetInt("playerMoney"));
 			Assert.Equal(flag, PlayerPrefs.GetInt("PlayerReward"));
-			total += before + reward;
 		}
-		Assert.Equal(total, PlayerPrefs.GetInt("Total Money Earned"));
-		Assert.Equal(160, PlayerPrefs.GetInt("Total EXP Earned"));
+		// The totals take what the balance gained since it was loaded: -200 + 50 + the rewards.
+		Assert.Equal(m.GetPlayerMoney() - 1200, PlayerPrefs.GetInt("Total Money Earned"));
+		Assert.Equal(15, PlayerPrefs.GetInt("Total EXP Earned"));
 		PlayerPrefs.SetInt("demoMode", 1);
 		Assert.Equal(8000, new GameObject("m").AddComponent<MoneyExpManager>().GetPlayerMoney());
 		PlayerPrefs.SetInt("iwhantmoney", 1);

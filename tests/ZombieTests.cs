@@ -98,6 +98,13 @@ public class ZombieTests
 		Assert.Equal(100, p.GetPlayerEnergy());
 		Host.Run(1.1f);
 		Assert.True(p.GetPlayerEnergy() < 100);
+		// A swing that starts while paused lands nothing but leaves the zombie able to hit.
+		Manager.PauseAllZombies();
+		Host.Run(1.5f);
+		Manager.UnPauseAllZombies();
+		int energy = p.GetPlayerEnergy();
+		for (int i = 0; i < 150 && p.GetPlayerEnergy() == energy; i++) Host.Step();
+		Assert.True(p.GetPlayerEnergy() < energy);
 	}
 
 	[Fact]
@@ -140,6 +147,8 @@ public class ZombieTests
 		Assert.False(z.gameObject.active);
 		Manager.SaveStats();
 		Assert.Equal(1, PlayerPrefs.GetInt("zombieKilled"));
+		Assert.Equal(6, PlayerPrefs.GetInt("Zombie Kill Count"));
+		Manager.SaveStats();
 		Assert.Equal(6, PlayerPrefs.GetInt("Zombie Kill Count"));
 		PlayerPrefs.SetInt("iamgod", 1);
 		Manager.SaveStats();
@@ -211,6 +220,15 @@ public class ZombieTests
 		float far = Dist(b, p);
 		Host.Run(1);
 		Assert.True(Dist(b, p) < far - 5);
+		// It hits; a swing that starts while paused lands nothing but leaves it able to hit.
+		foreach (var z in Zombies()) z.DamageZombie(1000);
+		for (int i = 0; i < 300 && p.GetPlayerEnergy() == 100; i++) Host.Step();
+		Manager.PauseAllZombies();
+		Host.Run(1.5f);
+		Manager.UnPauseAllZombies();
+		int energy = p.GetPlayerEnergy();
+		for (int i = 0; i < 150 && p.GetPlayerEnergy() == energy; i++) Host.Step();
+		Assert.True(p.GetPlayerEnergy() < energy);
 
 		int money = Money;
 		b.DamageZombie(b.GetZombieEnergy() + 1);
@@ -225,18 +243,17 @@ public class ZombieTests
 	}
 
 	[Fact]
-	public void TheBossComesOnlyIfThePlayerEntersFirstAndAlongTheStreetsWay()
+	public void TheBossComesOnlyForThePlayerEvenAfterAnotherEntersAndAlongTheStreetsWay()
 	{
 		var p = Started(1);
 		var t = Trigger();
+		Manager.SetZombieRespawnDir(3);
 		t.OnTriggerEnter(Zombies()[0].GetComponent<CharacterController>());
-		t.OnTriggerEnter(p.GetComponent<CharacterController>());
 		Host.Run(3);
 		Assert.Null(GameObject.Find("zbossR(Clone)"));
 		Assert.False(Manager.GetHordeFight());
 
-		Manager.SetZombieRespawnDir(3);
-		Trigger().OnTriggerEnter(p.GetComponent<CharacterController>());
+		t.OnTriggerEnter(p.GetComponent<CharacterController>());
 		var at = Boss().transform.position;
 		Assert.True(at.z < p.transform.position.z - 4);
 		Assert.InRange(at.x, 250, 350);

@@ -70,7 +70,6 @@ namespace UnityEngine
 		public string url { get; }
 		public bool isDone => request.IsCompleted;
 		public float progress => isDone ? 1 : 0;
-		public float uploadProgress => isDone ? 1 : 0;
 		public string text => request.IsCompletedSuccessfully ? request.Result : "";
 		public string error => request.IsFaulted ? request.Exception.GetBaseException().Message : null;
 	}

@@ -37,6 +37,7 @@ namespace UnityEngine
 			Time.time = Time.deltaTime = 0;
 			Application.loadedLevel = 0;
 			Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+			Application.platform = RuntimePlatform.LinuxPlayer;
 			QuitRequested = false;
 			SetScreen(480, 320);
 			RenderSettings.fog = false;

@@ -7,6 +7,7 @@ using System.Linq;
 
 namespace UnityEngine
 {
+	public enum RuntimePlatform { LinuxPlayer, IPhonePlayer, Android }
 	public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
 	public enum ScreenOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight, AutoRotation, Landscape = LandscapeLeft }
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
@@ -18,6 +19,8 @@ namespace UnityEngine
 	{
 		public static int loadedLevel { get; internal set; }
 		public static NetworkReachability internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+		// The stand-in runs on a desktop; a test may set a device's platform.
+		public static RuntimePlatform platform = RuntimePlatform.LinuxPlayer;
 		public static void LoadLevel(int index) => Scene.pendingLevel = index;
 		public static void Quit() => Host.QuitRequested = true;
 	}
