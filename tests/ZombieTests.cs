@@ -53,6 +53,17 @@ public class ZombieTests
 
 	static bool Attacking(zombie z) => new[] { "hit_left", "hit_right", "hit_right_left", "rightkick" }.Any(z.animation.IsPlaying);
 
+	// A swing that starts while paused lands nothing but leaves the attacker able to hit.
+	static void HitsAgainAfterAPause(player p)
+	{
+		Manager.PauseAllZombies();
+		Host.Run(1.5f);
+		Manager.UnPauseAllZombies();
+		int energy = p.GetPlayerEnergy();
+		for (int i = 0; i < 150 && p.GetPlayerEnergy() == energy; i++) Host.Step();
+		Assert.True(p.GetPlayerEnergy() < energy);
+	}
+
 	static BossFinalFightTrigger Trigger()
 	{
 		var t = new GameObject("BossFinalFightTrigger").AddComponent<BossFinalFightTrigger>();
@@ -98,13 +109,7 @@ public class ZombieTests
 		Assert.Equal(100, p.GetPlayerEnergy());
 		Host.Run(1.1f);
 		Assert.True(p.GetPlayerEnergy() < 100);
-		// A swing that starts while paused lands nothing but leaves the zombie able to hit.
-		Manager.PauseAllZombies();
-		Host.Run(1.5f);
-		Manager.UnPauseAllZombies();
-		int energy = p.GetPlayerEnergy();
-		for (int i = 0; i < 150 && p.GetPlayerEnergy() == energy; i++) Host.Step();
-		Assert.True(p.GetPlayerEnergy() < energy);
+		HitsAgainAfterAPause(p);
 	}
 
 	[Fact]
@@ -220,15 +225,10 @@ public class ZombieTests
 		float far = Dist(b, p);
 		Host.Run(1);
 		Assert.True(Dist(b, p) < far - 5);
-		// It hits; a swing that starts while paused lands nothing but leaves it able to hit.
+		// It hits, and hits again after a pause.
 		foreach (var z in Zombies()) z.DamageZombie(1000);
 		for (int i = 0; i < 300 && p.GetPlayerEnergy() == 100; i++) Host.Step();
-		Manager.PauseAllZombies();
-		Host.Run(1.5f);
-		Manager.UnPauseAllZombies();
-		int energy = p.GetPlayerEnergy();
-		for (int i = 0; i < 150 && p.GetPlayerEnergy() == energy; i++) Host.Step();
-		Assert.True(p.GetPlayerEnergy() < energy);
+		HitsAgainAfterAPause(p);
 
 		int money = Money;
 		b.DamageZombie(b.GetZombieEnergy() + 1);
