@@ -1,8 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Boo.Lang;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -66,7 +64,7 @@ public class ITunesStore : Store
 		List<StoreKitTransaction> transactionList = StoreKitBinding.getAllSavedTransactions();
 		for (int x = 0; x < transactionList.Count; x++)
 		{
-			if (RuntimeServices.EqualityOperator(transactionList, null) || RuntimeServices.EqualityOperator(transactionList[x], null))
+			if (transactionList == null || transactionList[x] == null)
 			{
 				continue;
 			}

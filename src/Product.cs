@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 
 /// <summary>
 /// A store item record: its id, type, download link, ownership flag and raw data.
@@ -26,6 +25,6 @@ public class Product
 	/// </summary>
 	public override string ToString()
 	{
-		return RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("ID:", this.id), " type:"), this.type), " dl:"), this.downloadLink), " p:"), (object)this.isPurchased);
+		return "ID:" + this.id + " type:" + this.type + " dl:" + this.downloadLink + " p:" + this.isPurchased;
 	}
 }

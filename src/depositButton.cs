@@ -1,9 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using Boo.Lang;
-using Boo.Lang.Runtime;
-using UnityScript.Lang;
 
 [global::System.Serializable]
 public class depositButton : MonoBehaviour, StoreDelegate
@@ -54,7 +51,7 @@ public class depositButton : MonoBehaviour, StoreDelegate
 
 	public virtual float GetProgress()
 	{
-		return (float)((!RuntimeServices.EqualityOperator(lastWWWused, null)) ? lastWWWused.progress : 0);
+		return (lastWWWused == null) ? 0 : lastWWWused.progress;
 	}
 
 	public virtual void Awake()
@@ -93,7 +90,7 @@ public class depositButton : MonoBehaviour, StoreDelegate
 
 	public virtual void PurchaseCompleted(string productId)
 	{
-		Debug.Log(RuntimeServices.op_Addition("PURCHASED : : : ", productId));
+		Debug.Log("PURCHASED : : : " + productId);
 		MessageBox = true;
 		zzMoneyExpManager.AddMoney(25000);
 	}
@@ -108,6 +105,6 @@ public class depositButton : MonoBehaviour, StoreDelegate
 
 	public virtual void Error(string error)
 	{
-		Debug.Log(RuntimeServices.op_Addition("ERROR : : : ", error));
+		Debug.Log("ERROR : : : " + error);
 	}
 }

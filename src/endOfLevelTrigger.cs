@@ -1,8 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using Boo.Lang;
-using Boo.Lang.Runtime;
 
 [global::System.Serializable]
 public class endOfLevelTrigger : MonoBehaviour
@@ -73,15 +71,15 @@ public class endOfLevelTrigger : MonoBehaviour
 				int num = PlayerPrefs.GetInt("Total Days Survived", 1);
 				num++;
 				PlayerPrefs.SetInt("Total Days Survived", num);
-				Debug.Log(RuntimeServices.op_Addition("TOTAL DAYS SURVIVED: ", num));
+				Debug.Log("TOTAL DAYS SURVIVED: " + num);
 				int num2 = PlayerPrefs.GetInt("Boss Kill Count", 0);
-				Debug.Log(RuntimeServices.op_Addition("TOTAL BOSSES KILLED: ", num2));
+				Debug.Log("TOTAL BOSSES KILLED: " + num2);
 				int num3 = PlayerPrefs.GetInt("Zombie Kill Count", 0);
-				Debug.Log(RuntimeServices.op_Addition("TOTAL ZOMBIES KILLED: ", num3));
+				Debug.Log("TOTAL ZOMBIES KILLED: " + num3);
 				int num4 = PlayerPrefs.GetInt("Total Money Earned", 0);
-				Debug.Log(RuntimeServices.op_Addition("TOTAL MONEY EARNED: ", num4));
+				Debug.Log("TOTAL MONEY EARNED: " + num4);
 				int num5 = PlayerPrefs.GetInt("Total EXP Earned", 0);
-				Debug.Log(RuntimeServices.op_Addition("TOTAL EXP EARNED: ", num5));
+				Debug.Log("TOTAL EXP EARNED: " + num5);
 			}
 			nextLevel = PlayerPrefs.GetInt("Level Index") + 1;
 			PlayerPrefs.SetInt("Level Index", nextLevel);

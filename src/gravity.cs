@@ -1,5 +1,4 @@
 using UnityEngine;
-using Boo.Lang;
 
 [global::UnityEngine.RequireComponent(typeof(CharacterController))]
 [global::System.Serializable]

@@ -1,9 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using Boo.Lang;
-using Boo.Lang.Runtime;
-using UnityScript.Lang;
 
 [global::System.Serializable]
 public class heyzap : MonoBehaviour
@@ -55,7 +52,7 @@ public class heyzap : MonoBehaviour
 
 	public virtual float GetProgress()
 	{
-		return (float)((!RuntimeServices.EqualityOperator(lastWWWused, null)) ? lastWWWused.progress : 0);
+		return (lastWWWused == null) ? 0 : lastWWWused.progress;
 	}
 
 	public virtual void Awake()
@@ -83,7 +80,7 @@ public class heyzap : MonoBehaviour
 
 	public virtual void PurchaseCompleted(string productId)
 	{
-		Debug.Log(RuntimeServices.op_Addition("PURCHASED : : : ", productId));
+		Debug.Log("PURCHASED : : : " + productId);
 		MessageBox = true;
 		zzMoneyExpManager.AddMoney(25000);
 	}
@@ -98,6 +95,6 @@ public class heyzap : MonoBehaviour
 
 	public virtual void Error(string error)
 	{
-		Debug.Log(RuntimeServices.op_Addition("ERROR : : : ", error));
+		Debug.Log("ERROR : : : " + error);
 	}
 }

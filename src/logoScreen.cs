@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using Boo.Lang;
 using Boo.Lang.Runtime;
 
 [global::System.Serializable]

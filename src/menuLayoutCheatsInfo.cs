@@ -1,6 +1,4 @@
 using UnityEngine;
-using Boo.Lang;
-using Boo.Lang.Runtime;
 
 [global::System.Serializable]
 public class menuLayoutCheatsInfo : MonoBehaviour
@@ -23,10 +21,10 @@ public class menuLayoutCheatsInfo : MonoBehaviour
 		Vector2 pixelOffset_2 = myGuiTexture.pixelOffset;
 		pixelOffset_2.y = num3;
 		myGuiTexture.pixelOffset = pixelOffset_2;
-		myGuiTexture.text = RuntimeServices.op_Addition(myGuiTexture.text, "This game will upload your name, scores,\n");
-		myGuiTexture.text = RuntimeServices.op_Addition(myGuiTexture.text, "e-mail (not required) and zip code (not required)\n");
-		myGuiTexture.text = RuntimeServices.op_Addition(myGuiTexture.text, "to our high score database. To turn this feature\n");
-		myGuiTexture.text = RuntimeServices.op_Addition(myGuiTexture.text, "off and skip registration, select AutoUpload OFF.");
+		myGuiTexture.text = myGuiTexture.text + "This game will upload your name, scores,\n";
+		myGuiTexture.text = myGuiTexture.text + "e-mail (not required) and zip code (not required)\n";
+		myGuiTexture.text = myGuiTexture.text + "to our high score database. To turn this feature\n";
+		myGuiTexture.text = myGuiTexture.text + "off and skip registration, select AutoUpload OFF.";
 	}
 
 	public virtual void Main()

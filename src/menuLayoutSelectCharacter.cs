@@ -1,5 +1,4 @@
 using UnityEngine;
-using Boo.Lang;
 
 [global::System.Serializable]
 public class menuLayoutSelectCharacter : MonoBehaviour

@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using System.Collections;
-using Boo.Lang.Runtime;
 
 /// <summary>
 /// Holds clip and reserve ammo for nine weapons. Every public method takes a 1-based weapon number
@@ -105,11 +104,11 @@ public class weaponManager : MonoBehaviour
         // clip/reserve, e.g. "9/600 : Handgun 9 Cal".
         if (((playerMWeapon != 3) && (playerMWeapon != 9)))
         {
-            myAmmoText.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(playerWeaponsClipIndex[(playerMWeapon - 1)], "/"), playerWeaponsAmmoCount[(playerMWeapon - 1)]), GetWeaponName(playerMWeapon));
+            myAmmoText.text = playerWeaponsClipIndex[(playerMWeapon - 1)] + "/" + playerWeaponsAmmoCount[(playerMWeapon - 1)] + GetWeaponName(playerMWeapon);
         }
         else
         {
-            myAmmoText.text = RuntimeServices.op_Addition(playerWeaponsAmmoCount[(playerMWeapon - 1)], GetWeaponName(playerMWeapon));
+            myAmmoText.text = playerWeaponsAmmoCount[(playerMWeapon - 1)] + GetWeaponName(playerMWeapon);
         }
         if (Debug)
         {
@@ -172,11 +171,11 @@ public class weaponManager : MonoBehaviour
         playerMWeapon = weaponIndex;
         if (((playerMWeapon != 3) && (playerMWeapon != 9)))
         {
-            myAmmoText.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(playerWeaponsClipIndex[(weaponIndex - 1)], "/"), playerWeaponsAmmoCount[(weaponIndex - 1)]), GetWeaponName(weaponIndex));
+            myAmmoText.text = playerWeaponsClipIndex[(weaponIndex - 1)] + "/" + playerWeaponsAmmoCount[(weaponIndex - 1)] + GetWeaponName(weaponIndex);
         }
         else
         {
-            myAmmoText.text = RuntimeServices.op_Addition(playerWeaponsAmmoCount[(weaponIndex - 1)], GetWeaponName(weaponIndex));
+            myAmmoText.text = playerWeaponsAmmoCount[(weaponIndex - 1)] + GetWeaponName(weaponIndex);
         }
     }
 
@@ -223,12 +222,12 @@ public class weaponManager : MonoBehaviour
     {
         if (((weaponIndex == 3) || (weaponIndex == 9)))
         {
-            weaponStockString = RuntimeServices.op_Addition(string.Empty, playerWeaponsAmmoCount[(weaponIndex - 1)]);
+            weaponStockString = string.Empty + playerWeaponsAmmoCount[(weaponIndex - 1)];
             return weaponStockString;
         }
         else
         {
-            weaponStockString = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(string.Empty, playerWeaponsClipIndex[(weaponIndex - 1)]), "/"), playerWeaponsAmmoCount[(weaponIndex - 1)]);
+            weaponStockString = string.Empty + playerWeaponsClipIndex[(weaponIndex - 1)] + "/" + playerWeaponsAmmoCount[(weaponIndex - 1)];
             return weaponStockString;
         }
     }
@@ -245,12 +244,12 @@ public class weaponManager : MonoBehaviour
             if (((playerMWeapon != 3) && (playerMWeapon != 9)))
             {
                 playerWeaponsClipIndex[(weaponIndex - 1)] = (playerWeaponsClipIndex[(weaponIndex - 1)] - bulletAmount);
-                myAmmoText.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(playerWeaponsClipIndex[(weaponIndex - 1)], "/"), playerWeaponsAmmoCount[(weaponIndex - 1)]), GetWeaponName(weaponIndex));
+                myAmmoText.text = playerWeaponsClipIndex[(weaponIndex - 1)] + "/" + playerWeaponsAmmoCount[(weaponIndex - 1)] + GetWeaponName(weaponIndex);
             }
             else
             {
                 playerWeaponsAmmoCount[(weaponIndex - 1)] = (playerWeaponsAmmoCount[(weaponIndex - 1)] - bulletAmount);
-                myAmmoText.text = RuntimeServices.op_Addition(playerWeaponsAmmoCount[(weaponIndex - 1)], GetWeaponName(weaponIndex));
+                myAmmoText.text = playerWeaponsAmmoCount[(weaponIndex - 1)] + GetWeaponName(weaponIndex);
             }
         }
     }
@@ -269,13 +268,13 @@ public class weaponManager : MonoBehaviour
             {
                 playerWeaponsClipIndex[(weaponIndex - 1)] = (playerWeaponsClipIndex[(weaponIndex - 1)] + playerWeaponsAmmoCount[(weaponIndex - 1)]);
                 playerWeaponsAmmoCount[(weaponIndex - 1)] = 0;
-                myAmmoText.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(playerWeaponsClipIndex[(weaponIndex - 1)], "/"), playerWeaponsAmmoCount[(weaponIndex - 1)]), GetWeaponName(weaponIndex));
+                myAmmoText.text = playerWeaponsClipIndex[(weaponIndex - 1)] + "/" + playerWeaponsAmmoCount[(weaponIndex - 1)] + GetWeaponName(weaponIndex);
             }
             else
             {
                 playerWeaponsAmmoCount[(weaponIndex - 1)] = (playerWeaponsAmmoCount[(weaponIndex - 1)] - (playerWeaponsClipSize[(weaponIndex - 1)] - playerWeaponsClipIndex[(weaponIndex - 1)]));
                 playerWeaponsClipIndex[(weaponIndex - 1)] = playerWeaponsClipSize[(weaponIndex - 1)];
-                myAmmoText.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(playerWeaponsClipIndex[(weaponIndex - 1)], "/"), playerWeaponsAmmoCount[(weaponIndex - 1)]), GetWeaponName(weaponIndex));
+                myAmmoText.text = playerWeaponsClipIndex[(weaponIndex - 1)] + "/" + playerWeaponsAmmoCount[(weaponIndex - 1)] + GetWeaponName(weaponIndex);
             }
         }
     }
@@ -437,11 +436,11 @@ public class weaponManager : MonoBehaviour
         }
         if (((playerMWeapon != 3) && (playerMWeapon != 9)))
         {
-            myAmmoText.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(playerWeaponsClipIndex[(playerMWeapon - 1)], "/"), playerWeaponsAmmoCount[(playerMWeapon - 1)]), GetWeaponName(playerMWeapon));
+            myAmmoText.text = playerWeaponsClipIndex[(playerMWeapon - 1)] + "/" + playerWeaponsAmmoCount[(playerMWeapon - 1)] + GetWeaponName(playerMWeapon);
         }
         else
         {
-            myAmmoText.text = RuntimeServices.op_Addition(playerWeaponsAmmoCount[(playerMWeapon - 1)], GetWeaponName(playerMWeapon));
+            myAmmoText.text = playerWeaponsAmmoCount[(playerMWeapon - 1)] + GetWeaponName(playerMWeapon);
         }
     }
 
@@ -493,10 +492,10 @@ public class weaponManager : MonoBehaviour
             {
                 case 3:
                 case 9:
-                    myAmmoText.text = RuntimeServices.op_Addition(playerWeaponsAmmoCount[(mWeapon - 1)], GetWeaponName(mWeapon));
+                    myAmmoText.text = playerWeaponsAmmoCount[(mWeapon - 1)] + GetWeaponName(mWeapon);
                     return;
                 default:
-                    myAmmoText.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(playerWeaponsClipIndex[(mWeapon - 1)], "/"), playerWeaponsAmmoCount[(mWeapon - 1)]), GetWeaponName(mWeapon));
+                    myAmmoText.text = playerWeaponsClipIndex[(mWeapon - 1)] + "/" + playerWeaponsAmmoCount[(mWeapon - 1)] + GetWeaponName(mWeapon);
                     return;
             }
         }

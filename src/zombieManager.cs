@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using UnityEngine;
-using Boo.Lang.Runtime;
 
 /// <summary>
 /// Spawns a fixed pool of random zombies near the player, pushes alert and pause flags to all of
@@ -86,7 +85,7 @@ public class zombieManager : MonoBehaviour
 		this.LoadZombieManagerStates();
 		if (this.Debug)
 		{
-			print(RuntimeServices.op_Addition("LEVEL INDEX !!!!!!!!!!!!!!!!!!!!!!!!!! - ", (object)this.levelIndex));
+			print("LEVEL INDEX !!!!!!!!!!!!!!!!!!!!!!!!!! - " + this.levelIndex);
 		}
 		this.zombieArray = new GameObject[this.zombieCount];
 		this.zombieTransformArray = new Transform[this.zombieCount];
@@ -104,10 +103,10 @@ public class zombieManager : MonoBehaviour
 				this.randomZombie = (int)Mathf.Round((float)UnityEngine.Random.Range(1, 13));
 				if (this.Debug)
 				{
-					print(RuntimeServices.op_Addition("Realtime Since Startup: ", (object)Time.realtimeSinceStartup));
-					print(RuntimeServices.op_Addition("RandomZombie: ", (object)this.randomZombie));
+					print("Realtime Since Startup: " + Time.realtimeSinceStartup);
+					print("RandomZombie: " + this.randomZombie);
 				}
-				this.zombieArray[this.index] = (GameObject)UnityEngine.Object.Instantiate(Resources.Load(RuntimeServices.op_Addition(RuntimeServices.op_Addition("prefabs/zombies/zombie", (object)this.randomZombie), "R"), typeof(GameObject)));
+				this.zombieArray[this.index] = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("prefabs/zombies/zombie" + this.randomZombie + "R", typeof(GameObject)));
 				this.zombieTransformArray[this.index] = this.zombieArray[this.index].transform;
 				// Stays null if the prefab has no zombie component, and the pause and alert loops
 				// would then throw.
@@ -301,13 +300,13 @@ public class zombieManager : MonoBehaviour
 			PlayerPrefs.SetInt("Boss Kill Count", num + this.bossKilled - savedBossKilled);
 			if (this.Debug)
 			{
-				print(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Zombie Manager Bosses Killed:", (object)num), (object)this.bossKilled));
+				print("Zombie Manager Bosses Killed:" + num + this.bossKilled);
 			}
 			num = PlayerPrefs.GetInt("Zombie Kill Count", 0);
 			PlayerPrefs.SetInt("Zombie Kill Count", num + this.zombieKilled - savedZombieKilled);
 			if (this.Debug)
 			{
-				print(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Zombie Manager Zomies Killed:", (object)num), (object)this.zombieKilled));
+				print("Zombie Manager Zomies Killed:" + num + this.zombieKilled);
 			}
 		}
 		else if (this.Debug)
