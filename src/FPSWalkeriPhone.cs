@@ -20,8 +20,8 @@ public class FPSWalkeriPhone : UnityEngine.MonoBehaviour
 
 	public virtual void Start()
 	{
-		controller = (UnityEngine.CharacterController)((UnityEngine.Component)this).GetComponent(typeof(UnityEngine.CharacterController));
-		trans = ((UnityEngine.Component)this).transform;
+		controller = (UnityEngine.CharacterController)GetComponent(typeof(UnityEngine.CharacterController));
+		trans = transform;
 		deltaTime = UnityEngine.Time.deltaTime;
 	}
 

@@ -7,7 +7,7 @@ public class Rotate : UnityEngine.MonoBehaviour
 
 	public virtual void Update()
 	{
-		((UnityEngine.Component)this).transform.Rotate(speed * UnityEngine.Time.deltaTime);
+		transform.Rotate(speed * UnityEngine.Time.deltaTime);
 	}
 
 	public virtual void Main()

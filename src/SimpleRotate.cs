@@ -7,7 +7,7 @@ public class SimpleRotate : UnityEngine.MonoBehaviour
 
 	public virtual void Update()
 	{
-		((UnityEngine.Component)this).transform.localEulerAngles = speed * UnityEngine.Time.time;
+		transform.localEulerAngles = speed * UnityEngine.Time.time;
 	}
 
 	public virtual void Main()

@@ -13,7 +13,7 @@ public class StoreController : MonoBehaviour
 	public virtual void Awake()
 	{
 		UnityEngine.Debug.Log("Android No Has Store!");
-		((UnityEngine.Component)this).gameObject.AddComponent(typeof(AndroidStore));
+		gameObject.AddComponent(typeof(AndroidStore));
 		UnityEngine.Debug.Log("Change hasStore = false to hasStore = true to enable the store!");
 		hasStore = false;
 	}

@@ -43,12 +43,9 @@ public class endOfLevelTrigger : MonoBehaviour
 	public virtual IEnumerator Start()
 	{
 		yield return new WaitForSeconds((float)0);
-		object component;
-		myZombieManager = (zombieManager)((component = GameObject.Find("zombieManagerP").GetComponent(typeof(zombieManager))) as zombieManager);
-		object component2;
-		myMoneyExpManager = (MoneyExpManager)((component2 = GameObject.Find("zMoneyExpManager").GetComponent(typeof(MoneyExpManager))) as MoneyExpManager);
-		object component3;
-		myWeaponManager = (weaponManager)((component3 = GameObject.Find("weaponManagerP").GetComponent(typeof(weaponManager))) as weaponManager);
+		myZombieManager = GameObject.Find("zombieManagerP").GetComponent(typeof(zombieManager)) as zombieManager;
+		myMoneyExpManager = GameObject.Find("zMoneyExpManager").GetComponent(typeof(MoneyExpManager)) as MoneyExpManager;
+		myWeaponManager = GameObject.Find("weaponManagerP").GetComponent(typeof(weaponManager)) as weaponManager;
 	}
 
 	public virtual void OnTriggerEnter(Collider other)
@@ -58,8 +55,7 @@ public class endOfLevelTrigger : MonoBehaviour
 			alreadyEntered = true;
 			if (allowSave)
 			{
-				object component;
-				mPlayer = (player)((component = GameObject.Find("player").GetComponent(typeof(player))) as player);
+				mPlayer = GameObject.Find("player").GetComponent(typeof(player)) as player;
 				mPlayer.SavePlayerStates();
 				myZombieManager.SaveStats();
 				myMoneyExpManager.SaveMoneyExpState(mPlayer.GetPlayerIndex(), mPlayer.GetPlayerGotDamageInThisLevel());

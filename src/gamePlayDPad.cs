@@ -7,8 +7,7 @@ public class gamePlayDPad : MonoBehaviour
 
 	public virtual void Awake()
 	{
-		object component;
-		myGuiTexture = (GUIQuadObj)((component = ((Component)this).gameObject.GetComponent(typeof(GUIQuadObj))) as GUIQuadObj);
+		myGuiTexture = gameObject.GetComponent(typeof(GUIQuadObj)) as GUIQuadObj;
 	}
 
 	public virtual void Start()

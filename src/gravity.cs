@@ -25,9 +25,8 @@ public class gravity : MonoBehaviour
 
 	public virtual void Start()
 	{
-		object component;
-		controller = (CharacterController)((component = ((Component)this).GetComponent(typeof(CharacterController))) as CharacterController);
-		myTransform = ((Component)this).transform;
+		controller = GetComponent(typeof(CharacterController)) as CharacterController;
+		myTransform = transform;
 		print("start Gravity");
 	}
 

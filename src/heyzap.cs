@@ -57,17 +57,14 @@ public class heyzap : MonoBehaviour
 
 	public virtual void Awake()
 	{
-		object component;
-		webController = (WebController)((component = GameObject.Find("WebController").GetComponent(typeof(WebController))) as WebController);
-		object component2;
-		zzMoneyExpManager = (MoneyExpManager)((component2 = GameObject.Find("zMoneyExpManager").GetComponent(typeof(MoneyExpManager))) as MoneyExpManager);
+		webController = GameObject.Find("WebController").GetComponent(typeof(WebController)) as WebController;
+		zzMoneyExpManager = GameObject.Find("zMoneyExpManager").GetComponent(typeof(MoneyExpManager)) as MoneyExpManager;
 		sentPurchuse = false;
 	}
 
 	public virtual void Start()
 	{
-		object component;
-		store = (Store)((component = GameObject.Find("Store").GetComponent(typeof(Store))) as Store);
+		store = GameObject.Find("Store").GetComponent(typeof(Store)) as Store;
 	}
 
 	public virtual void OnGUI()

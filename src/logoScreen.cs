@@ -17,7 +17,7 @@ public class logoScreen : MonoBehaviour
 		if (PlayerPrefs.GetInt("muteMusic") == 0)
 		{
 			bgm = (GameObject)Instantiate(Resources.Load("prefabs/sounds/bgm/mainTheme", typeof(GameObject)));
-			((Object)bgm).name = "bgmMainMenu";
+			bgm.name = "bgmMainMenu";
 			yield return new WaitForSeconds((float)0);
 			DontDestroyOnLoad(bgm.gameObject);
 		}

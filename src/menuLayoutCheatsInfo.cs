@@ -11,8 +11,7 @@ public class menuLayoutCheatsInfo : MonoBehaviour
 
 	public virtual void Start()
 	{
-		object component;
-		myGuiTexture = ((component = ((Component)this).gameObject.GetComponent(typeof(GUIText))) as GUIText).guiText;
+		myGuiTexture = (gameObject.GetComponent(typeof(GUIText)) as GUIText).guiText;
 		float num = (0f - (float)Screen.width) * 0.4f;
 		Vector2 pixelOffset_ = myGuiTexture.pixelOffset;
 		pixelOffset_.x = num;

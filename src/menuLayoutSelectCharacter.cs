@@ -11,8 +11,7 @@ public class menuLayoutSelectCharacter : MonoBehaviour
 
 	public virtual void Start()
 	{
-		object component;
-		myGuiTexture = ((component = ((Component)this).gameObject.GetComponent(typeof(GUITexture))) as GUITexture).guiTexture;
+		myGuiTexture = (gameObject.GetComponent(typeof(GUITexture)) as GUITexture).guiTexture;
 		int width = Screen.width;
 		Rect pixelInset_ = myGuiTexture.pixelInset;
 		pixelInset_.width = width;

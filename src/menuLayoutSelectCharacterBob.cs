@@ -11,8 +11,7 @@ public class menuLayoutSelectCharacterBob : MonoBehaviour
 
 	public virtual void Start()
 	{
-		object component;
-		myGuiTexture = ((component = ((Component)this).gameObject.GetComponent(typeof(GUITexture))) as GUITexture).guiTexture;
+		myGuiTexture = (gameObject.GetComponent(typeof(GUITexture)) as GUITexture).guiTexture;
 		float num = (float)Screen.width * 0.4f;
 		Rect pixelInset_ = myGuiTexture.pixelInset;
 		pixelInset_.width = num;
