@@ -30,6 +30,6 @@ public string audioSource;
 	public void StartAmbient () {
 		// The prefab path comes from audioSource; muting destroys the copy and unmuting makes a
 		// new one.
-		ambient = ((GameObject)Instantiate(((GameObject)Resources.Load(audioSource, typeof(GameObject))))) as GameObject;
+		ambient = Instantiate(Resources.Load(audioSource, typeof(GameObject))) as GameObject;
 	}
 }

@@ -22,7 +22,7 @@ public class PreShopTheme : MonoBehaviour
 
             if (PlayerPrefs.GetInt("muteMusic") == 0)
             {
-                this.bgmRef = Instantiate(((GameObject) Resources.Load("prefabs/sounds/bgm/shopTheme", typeof(GameObject)))) as GameObject;
+                this.bgmRef = Instantiate(Resources.Load("prefabs/sounds/bgm/shopTheme", typeof(GameObject))) as GameObject;
                 // Kept across scene loads and renamed "bgmShop" so the Find check above recognises
                 // it the next time this runs.
                 DontDestroyOnLoad(this.bgmRef);

@@ -42,7 +42,6 @@ public class SmoothFollow : MonoBehaviour{
 	}
 
 	public void LateUpdate () {
-		bool mz = true;
 		// Nothing moves until Start has found the target.
 		if(!target) return;
 
@@ -74,7 +73,7 @@ public class SmoothFollow : MonoBehaviour{
 		// When collides is on, rotationDamping is overwritten every frame, so the inspector value
 		// only counts while it is off.
 		if(collides){
-			if(collidesFollow == mz){ // set follow mode for smoothfollow (on)
+			if(collidesFollow == true){ // set follow mode for smoothfollow (on)
 			rotationDamping = 10; // a little more following
 			} else {
 			rotationDamping = 5; // a lot more lagging

@@ -15,28 +15,28 @@ public class StartSkrollin : MonoBehaviour
 	public Texture2D iconVector;
 	public Texture2D backGroundTexture;
 	public bool useBackgroundTexture = true;
-	public Rect backgroundWindowRect = new Rect((float)0, (float)0, (float)480, (float)320);
-	public float marginSpringiness = (float)0;
-	public float touchSpeed = (float)0;
-	public float coastSpeed = (float)0;
+	public Rect backgroundWindowRect = new Rect(0, 0, 480, 320);
+	public float marginSpringiness = 0;
+	public float touchSpeed = 0;
+	public float coastSpeed = 0;
 	public bool autoScrollText = true;
 	public float autoScrollTextSpeed = 0.5f;
-	public float scrollMargin = (float)0;
-	public float scrollVector = (float)0;
-	private float scrollMin = (float)0;
-	private float scrollMax = (float)0;
-	private float resistance = (float)0;
-	private float marginPressure = (float)0;
-	private float deltaY = (float)0;
-	private float startTime = (float)0;
+	public float scrollMargin = 0;
+	public float scrollVector = 0;
+	private float scrollMin = 0;
+	private float scrollMax = 0;
+	private float resistance = 0;
+	private float marginPressure = 0;
+	private float deltaY = 0;
+	private float startTime = 0;
 	private bool hazSkrollin = false;
 	private bool izSkrollin = false;
-	private float startingScrollPoint = (float)0;
-	public float maxScrollSize = (float)0;
-	public float textMarging = (float)0;
+	private float startingScrollPoint = 0;
+	public float maxScrollSize = 0;
+	public float textMarging = 0;
 	public Rect textWindowRect;
-	private Rect createdWindow = new Rect((float)0, (float)0, (float)0, (float)0);
-	private Rect windowRect = new Rect((float)0, (float)0, (float)0, (float)0);
+	private Rect createdWindow = new Rect(0, 0, 0, 0);
+	private Rect windowRect = new Rect(0, 0, 0, 0);
 
 	public virtual void Awake()
 	{
@@ -55,8 +55,8 @@ public class StartSkrollin : MonoBehaviour
 		windowRect = textWindowRect;
 		windowRect.width = UnityEngine.Screen.width * 0.98f;
 		windowRect.height = UnityEngine.Screen.height * 0.82f;
-		windowRect.x = (float)10;
-		windowRect.y = (float)90;
+		windowRect.x = 10;
+		windowRect.y = 90;
 	}
 
 	public virtual void SetWindowText(string newText)
@@ -66,7 +66,7 @@ public class StartSkrollin : MonoBehaviour
 
 	public virtual void OnGUI()
 	{
-		if ((UnityEngine.Object)gSkin)
+		if (gSkin)
 		{
 			GUI.skin = gSkin;
 		}
@@ -92,7 +92,7 @@ public class StartSkrollin : MonoBehaviour
 			{
 				newPosition.y = windowRect.y + windowRect.height - 25;
 			}
-			GUI.Button(new Rect(newPosition.x, newPosition.y, (float)12, (float)25), string.Empty, scrollIndicatorGUIStyle);
+			GUI.Button(new Rect(newPosition.x, newPosition.y, 12, 25), string.Empty, scrollIndicatorGUIStyle);
 		}
 	}
 
@@ -110,12 +110,12 @@ public class StartSkrollin : MonoBehaviour
 			this.marginPressure = 0;
 			if (!(this.scrollVector < scrollMax))
 			{
-				this.resistance = UnityEngine.Mathf.Lerp(1f, (float)0, UnityEngine.Mathf.Abs((UnityEngine.Mathf.Abs(this.scrollVector) - scrollMax) / this.scrollMargin));
+				this.resistance = UnityEngine.Mathf.Lerp(1f, 0, UnityEngine.Mathf.Abs((UnityEngine.Mathf.Abs(this.scrollVector) - scrollMax) / this.scrollMargin));
 				this.marginPressure = -((1f - this.resistance) * this.marginSpringiness * UnityEngine.Time.deltaTime);
 			}
 			if (!(this.scrollVector > -this.scrollMin))
 			{
-				this.resistance = UnityEngine.Mathf.Lerp(1f, (float)0, UnityEngine.Mathf.Abs((UnityEngine.Mathf.Abs(this.scrollVector) - this.scrollMin) / this.scrollMargin));
+				this.resistance = UnityEngine.Mathf.Lerp(1f, 0, UnityEngine.Mathf.Abs((UnityEngine.Mathf.Abs(this.scrollVector) - this.scrollMin) / this.scrollMargin));
 				this.marginPressure = (1f - this.resistance) * this.marginSpringiness * UnityEngine.Time.deltaTime;
 			}
 			if (UnityEngine.Input.touchCount > 0)
@@ -131,7 +131,7 @@ public class StartSkrollin : MonoBehaviour
 			}
 			if (UnityEngine.Input.touchCount < 1)
 			{
-				this.deltaY = UnityEngine.Mathf.Lerp(this.deltaY, (float)0, (UnityEngine.Time.time - this.startTime) * this.coastSpeed) * this.resistance;
+				this.deltaY = UnityEngine.Mathf.Lerp(this.deltaY, 0, (UnityEngine.Time.time - this.startTime) * this.coastSpeed) * this.resistance;
 				this.scrollVector = UnityEngine.Mathf.Clamp(this.scrollVector + this.deltaY, -(this.scrollMin + this.scrollMargin), scrollMax + this.scrollMargin) + this.marginPressure;
 				if (autoScrollText)
 				{

@@ -93,21 +93,21 @@ public class StreetBuilder : MonoBehaviour {
 
 		// The item prefabs loaded below are live scene instances that serve as templates for
 		// cloning. PositionStreets destroys them after all the streets are built.
-		street = (GameObject)Instantiate((GameObject)Resources.Load("prefabs/street/streetPrefab", typeof(GameObject)));
+		street = (GameObject)Instantiate(Resources.Load("prefabs/street/streetPrefab", typeof(GameObject)));
 		streetA = (GameObject)Instantiate(street, Vector3.zero, Quaternion.identity);
 		streetB = (GameObject)Instantiate(street, Vector3.zero, Quaternion.identity);
-		streetEmpty1 = (GameObject)Instantiate((GameObject)Resources.Load("prefabs/street/streetEmpty", typeof(GameObject)));	
+		streetEmpty1 = (GameObject)Instantiate(Resources.Load("prefabs/street/streetEmpty", typeof(GameObject)));	
 		
-		intersectA1 = (GameObject)Instantiate((GameObject)Resources.Load("prefabs/street/intersection2", typeof(GameObject)));
-		intersectLevelEnd = (GameObject)Instantiate((GameObject)Resources.Load("prefabs/street/intersectionP", typeof(GameObject)));
-		intersectCrater1 = (GameObject)Instantiate((GameObject)Resources.Load("prefabs/street/streetCraterP", typeof(GameObject)));
-		barrage1 = (GameObject)Instantiate((GameObject)Resources.Load("prefabs/street/barrage", typeof(GameObject)));
+		intersectA1 = (GameObject)Instantiate(Resources.Load("prefabs/street/intersection2", typeof(GameObject)));
+		intersectLevelEnd = (GameObject)Instantiate(Resources.Load("prefabs/street/intersectionP", typeof(GameObject)));
+		intersectCrater1 = (GameObject)Instantiate(Resources.Load("prefabs/street/streetCraterP", typeof(GameObject)));
+		barrage1 = (GameObject)Instantiate(Resources.Load("prefabs/street/barrage", typeof(GameObject)));
 		
-		streetItemAmmo = (GameObject)Instantiate((GameObject)Resources.Load("prefabs/itemsPickup/triggerAmmoP", typeof(GameObject)));
-		streetItemBandage = (GameObject)Instantiate((GameObject)Resources.Load("prefabs/itemsPickup/triggerBandageP", typeof(GameObject)));
-		streetItemEnergy = (GameObject)Instantiate((GameObject)Resources.Load("prefabs/itemsPickup/triggerEnergyP", typeof(GameObject)));
-		streetItemMedKit = (GameObject)Instantiate((GameObject)Resources.Load("prefabs/itemsPickup/triggerMedKitP", typeof(GameObject)));
-		streetItemAdrenaline = (GameObject)Instantiate((GameObject)Resources.Load("prefabs/itemsPickup/triggerAdrenalineP", typeof(GameObject)));
+		streetItemAmmo = (GameObject)Instantiate(Resources.Load("prefabs/itemsPickup/triggerAmmoP", typeof(GameObject)));
+		streetItemBandage = (GameObject)Instantiate(Resources.Load("prefabs/itemsPickup/triggerBandageP", typeof(GameObject)));
+		streetItemEnergy = (GameObject)Instantiate(Resources.Load("prefabs/itemsPickup/triggerEnergyP", typeof(GameObject)));
+		streetItemMedKit = (GameObject)Instantiate(Resources.Load("prefabs/itemsPickup/triggerMedKitP", typeof(GameObject)));
+		streetItemAdrenaline = (GameObject)Instantiate(Resources.Load("prefabs/itemsPickup/triggerAdrenalineP", typeof(GameObject)));
 
 		street.name = "Street";
 		streetA.name = "StreetA";
@@ -345,25 +345,25 @@ public class StreetBuilder : MonoBehaviour {
 				if (Debug){
 					print("Add Building Industrial");
 				}
-				tempBuilding = (GameObject)Instantiate((GameObject)Resources.Load("prefabs/buildings/industrials/ind"+randomInt+"p", typeof(GameObject)));
+				tempBuilding = (GameObject)Instantiate(Resources.Load("prefabs/buildings/industrials/ind"+randomInt+"p", typeof(GameObject)));
 				buildings.Add(tempBuilding);
 			}else if (randomInt > 10 && randomInt <= 20){
 				if (Debug){
 					print("Add Building Tall");
 				}
-				tempBuilding = (GameObject)Instantiate((GameObject)Resources.Load("prefabs/buildings/talls1/tall"+(randomInt-10)+"p", typeof(GameObject)));
+				tempBuilding = (GameObject)Instantiate(Resources.Load("prefabs/buildings/talls1/tall"+(randomInt-10)+"p", typeof(GameObject)));
 				buildings.Add(tempBuilding);
 			}else if (randomInt > 20 && randomInt <= 30){
 				if (Debug){
 					print("Add Building TallApp");
 				}
-				tempBuilding = (GameObject)Instantiate((GameObject)Resources.Load("prefabs/buildings/talls2/tallapp"+(randomInt-20)+"p", typeof(GameObject)));
+				tempBuilding = (GameObject)Instantiate(Resources.Load("prefabs/buildings/talls2/tallapp"+(randomInt-20)+"p", typeof(GameObject)));
 				buildings.Add(tempBuilding);
 			}else if (randomInt > 30 && randomInt <= 40){
 				if (Debug){
 					print("Add Building Shop");
 				}
-				tempBuilding = (GameObject)Instantiate((GameObject)Resources.Load("prefabs/buildings/shops/shop"+(randomInt-30)+"p", typeof(GameObject)));
+				tempBuilding = (GameObject)Instantiate(Resources.Load("prefabs/buildings/shops/shop"+(randomInt-30)+"p", typeof(GameObject)));
 				buildings.Add(tempBuilding);
 			}
 			
@@ -691,7 +691,7 @@ public class StreetBuilder : MonoBehaviour {
 			// range (for example, type 4 only moves up to 5 units).
 			rand = (int)Mathf.Round(Random.Range(1,7));
 			
-			tempCar = (GameObject)Instantiate((GameObject)Resources.Load("prefabs/cars/carP"+rand, typeof(GameObject)));
+			tempCar = (GameObject)Instantiate(Resources.Load("prefabs/cars/carP"+rand, typeof(GameObject)));
 			carPos = streetP.transform.Find("carPos"+carIndex).transform.localPosition;
 			carPosRot = streetP.transform.Find("carPos"+carIndex).transform.eulerAngles;
 			tempCar.transform.parent = streetP.transform.Find("carPos"+carIndex);

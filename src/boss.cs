@@ -335,7 +335,7 @@ public class boss : MonoBehaviour
 		zombieInitialWalkSpeed = zombieWalkSpeed;
 		
 		//WALKSPEED
-		zombieWalkSpeed = (int)(zombieWalkSpeed + Mathf.Round((int)(zombieLevelIndex*25/100)));
+		zombieWalkSpeed = (int)(zombieWalkSpeed + Mathf.Round(zombieLevelIndex*25/100));
 		//ENERGY
 		zombieEnergy = (int)(zombieEnergy + Mathf.Round(zombieLevelIndex*2));
 		//DAMAGE
@@ -489,7 +489,6 @@ public class boss : MonoBehaviour
 		// Update is called once per frame
 	public virtual void  Update (){
 		
-		bool tRet2 = true;
 		
 		if(!gamePaused)
 		{
@@ -511,7 +510,7 @@ public class boss : MonoBehaviour
 
 				// The horde fight forces a hunt even when the player has not been spotted, unless
 				// the invisibility cheat is on.
-				if(((playerSpotted == tRet2) && !playerInvisible) || (myZombieManager.GetHordeFight () && !playerInvisible))
+				if(((playerSpotted == true) && !playerInvisible) || (myZombieManager.GetHordeFight () && !playerInvisible))
 				{
 					if (playerDistance < 25 && allowSpot)
 					{			
@@ -552,7 +551,7 @@ public class boss : MonoBehaviour
 					zombieWandering = false;
 					playerSpotted = true;	
 				}
-				else if(zombieWandering == tRet2)
+				else if(zombieWandering == true)
 				{
 					zombieState = 2;
 					
@@ -1017,17 +1016,17 @@ public class boss : MonoBehaviour
 		
 		if(zombieRagdollOn == true)
 		{
-			root  		= (Rigidbody)cachedTransform.Find("Bip01").transform.rigidbody;
-			lhips  		= (Rigidbody)cachedTransform.Find("Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 L Thigh").transform.rigidbody;
-			lknee  		= (Rigidbody)cachedTransform.Find("Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 L Thigh/Bip01 L Calf").transform.rigidbody;
-			rhips  		= (Rigidbody)cachedTransform.Find("Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 R Thigh").transform.rigidbody;
-			rknee  		= (Rigidbody)cachedTransform.Find("Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 R Thigh/Bip01 R Calf").transform.rigidbody;
-			larm  		= (Rigidbody)cachedTransform.Find("Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 Spine1/Bip01 Neck/Bip01 L Clavicle/Bip01 L UpperArm").transform.rigidbody;
-			lelbow  	= (Rigidbody)cachedTransform.Find("Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 Spine1/Bip01 Neck/Bip01 L Clavicle/Bip01 L UpperArm/Bip01 L Forearm").transform.rigidbody;
-			rarm  		= (Rigidbody)cachedTransform.Find("Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 Spine1/Bip01 Neck/Bip01 R Clavicle/Bip01 R UpperArm").transform.rigidbody;
-			relbow  	= (Rigidbody)cachedTransform.Find("Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 Spine1/Bip01 Neck/Bip01 R Clavicle/Bip01 R UpperArm/Bip01 R Forearm").transform.rigidbody;
-			mspine  	= (Rigidbody)cachedTransform.Find("Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 Spine1").transform.rigidbody;
-			head  		= (Rigidbody)cachedTransform.Find("Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 Spine1/Bip01 Neck/Bip01 Head").transform.rigidbody;
+			root  		= cachedTransform.Find("Bip01").transform.rigidbody;
+			lhips  		= cachedTransform.Find("Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 L Thigh").transform.rigidbody;
+			lknee  		= cachedTransform.Find("Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 L Thigh/Bip01 L Calf").transform.rigidbody;
+			rhips  		= cachedTransform.Find("Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 R Thigh").transform.rigidbody;
+			rknee  		= cachedTransform.Find("Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 R Thigh/Bip01 R Calf").transform.rigidbody;
+			larm  		= cachedTransform.Find("Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 Spine1/Bip01 Neck/Bip01 L Clavicle/Bip01 L UpperArm").transform.rigidbody;
+			lelbow  	= cachedTransform.Find("Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 Spine1/Bip01 Neck/Bip01 L Clavicle/Bip01 L UpperArm/Bip01 L Forearm").transform.rigidbody;
+			rarm  		= cachedTransform.Find("Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 Spine1/Bip01 Neck/Bip01 R Clavicle/Bip01 R UpperArm").transform.rigidbody;
+			relbow  	= cachedTransform.Find("Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 Spine1/Bip01 Neck/Bip01 R Clavicle/Bip01 R UpperArm/Bip01 R Forearm").transform.rigidbody;
+			mspine  	= cachedTransform.Find("Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 Spine1").transform.rigidbody;
+			head  		= cachedTransform.Find("Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 Spine1/Bip01 Neck/Bip01 Head").transform.rigidbody;
 			
 			
 			

@@ -42,7 +42,7 @@ public class endOfLevelTrigger : MonoBehaviour
 
 	public virtual IEnumerator Start()
 	{
-		yield return new WaitForSeconds((float)0);
+		yield return new WaitForSeconds(0);
 		myZombieManager = GameObject.Find("zombieManagerP").GetComponent(typeof(zombieManager)) as zombieManager;
 		myMoneyExpManager = GameObject.Find("zMoneyExpManager").GetComponent(typeof(MoneyExpManager)) as MoneyExpManager;
 		myWeaponManager = GameObject.Find("weaponManagerP").GetComponent(typeof(weaponManager)) as weaponManager;

@@ -8,7 +8,7 @@ public class gamePlayMenuButton : MonoBehaviour
 	public virtual void Awake()
 	{
 		myGuiTexture = gameObject.GetComponent(typeof(GUIQuadObj)) as GUIQuadObj;
-		myGuiTexture.mLocation.x = (float)Screen.width * 0.07f;
+		myGuiTexture.mLocation.x = Screen.width * 0.07f;
 		myGuiTexture.mScale.x = 0.45f;
 		myGuiTexture.mScale.y = 0.45f;
 	}

@@ -9,7 +9,7 @@ public class loading : MonoBehaviour
 
 	public virtual IEnumerator Start()
 	{
-		yield return new WaitForSeconds((float)0);
+		yield return new WaitForSeconds(0);
 		if (GameObject.Find("bgm") != null)
 		{
 			Destroy(GameObject.Find("bgm"));

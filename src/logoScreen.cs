@@ -18,7 +18,7 @@ public class logoScreen : MonoBehaviour
 		{
 			bgm = (GameObject)Instantiate(Resources.Load("prefabs/sounds/bgm/mainTheme", typeof(GameObject)));
 			bgm.name = "bgmMainMenu";
-			yield return new WaitForSeconds((float)0);
+			yield return new WaitForSeconds(0);
 			DontDestroyOnLoad(bgm.gameObject);
 		}
 		StartCoroutine(WaitAndFadeIn(8.7f));

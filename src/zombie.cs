@@ -127,15 +127,15 @@ public class zombie : UnityEngine.MonoBehaviour
 		zombieEnergy = 10;
 		zombieDamage = 5;
 		zombieLevelIndex = 1;
-		zombieVisibility = UnityEngine.Mathf.Round((float)UnityEngine.Random.Range(35, 50));
+		zombieVisibility = UnityEngine.Mathf.Round(UnityEngine.Random.Range(35, 50));
 		zombieBackDistance = 9f;
-		zombieTarget = new UnityEngine.Vector3((float)0, (float)0, (float)0);
-		zombieTargetDir = new UnityEngine.Vector3((float)0, (float)0, (float)0);
-		zombieInitialScale = new UnityEngine.Vector3((float)0, (float)0, (float)0);
+		zombieTarget = new UnityEngine.Vector3(0, 0, 0);
+		zombieTargetDir = new UnityEngine.Vector3(0, 0, 0);
+		zombieInitialScale = new UnityEngine.Vector3(0, 0, 0);
 		zombieAnimIndex = 1;
-		zombieWanderingTime = UnityEngine.Mathf.Round((float)UnityEngine.Random.Range(7, 14));
+		zombieWanderingTime = UnityEngine.Mathf.Round(UnityEngine.Random.Range(7, 14));
 		zombiePunchDistance = 10;
-		zombiePunchRandom = (int)UnityEngine.Mathf.Round((float)UnityEngine.Random.Range(1, 4));
+		zombiePunchRandom = (int)UnityEngine.Mathf.Round(UnityEngine.Random.Range(1, 4));
 		zombieHittedAngle = UnityEngine.Quaternion.identity;
 		zombieHittedDestination = UnityEngine.Quaternion.identity;
 		zombieInvokeSpeed = 0.1f;
@@ -151,11 +151,11 @@ public class zombie : UnityEngine.MonoBehaviour
 		randomWoosh = 1;
 		randomSpot = 1;
 		randomSpawn = 1;
-		playerDirection = new UnityEngine.Vector3((float)0, (float)0, (float)0);
-		velocity1 = new UnityEngine.Vector3((float)0, (float)0, (float)0);
+		playerDirection = new UnityEngine.Vector3(0, 0, 0);
+		velocity1 = new UnityEngine.Vector3(0, 0, 0);
 		allowDamage = true;
 		zombieRandomSpawnDistance = 100;
-		intersectionPos = new UnityEngine.Vector3((float)0, (float)0, (float)0);
+		intersectionPos = new UnityEngine.Vector3(0, 0, 0);
 	}
 
 	/// <summary>
@@ -175,52 +175,52 @@ public class zombie : UnityEngine.MonoBehaviour
 		// IntersectA1/intersection must exist, or the lookups that follow fail.
 		currentPlayer = UnityEngine.GameObject.Find("player");
 		zombieManagerRef = UnityEngine.GameObject.Find("zombieManagerP");
-		myZombieManager = (zombieManager)zombieManagerRef.GetComponent(typeof(zombieManager)) as zombieManager;
+		myZombieManager = zombieManagerRef.GetComponent(typeof(zombieManager)) as zombieManager;
 		myMoneyExpManager = (MoneyExpManager)UnityEngine.GameObject.Find("zMoneyExpManager").GetComponent(typeof(MoneyExpManager)) as MoneyExpManager;
-		myPlayer = (player)currentPlayer.GetComponent(typeof(player)) as player;
+		myPlayer = currentPlayer.GetComponent(typeof(player)) as player;
 		playerTransform = currentPlayer.transform;
 		// Each zombie gets its own copy of the woosh source, raised to y = 5 and parented so that
 		// it follows the zombie.
-		myAudioSourceWooshs = (UnityEngine.GameObject)UnityEngine.Object.Instantiate((UnityEngine.Object)UnityEngine.GameObject.Find("zAudioSourceWooshsObj"), cachedTransform.position, UnityEngine.Quaternion.identity);
+		myAudioSourceWooshs = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(UnityEngine.GameObject.Find("zAudioSourceWooshsObj"), cachedTransform.position, UnityEngine.Quaternion.identity);
 		myAudioSourceWooshs.transform.position = cachedTransform.position;
 		int startRotation;
 		UnityEngine.Vector3 wooshPosition = myAudioSourceWooshs.transform.position;
 		wooshPosition.y = 5;
 		myAudioSourceWooshs.transform.position = wooshPosition;
 		myAudioSourceWooshs.transform.parent = cachedTransform;
-		audioSourceWooshs = (UnityEngine.AudioSource)myAudioSourceWooshs.GetComponent(typeof(UnityEngine.AudioSource)) as UnityEngine.AudioSource;
+		audioSourceWooshs = myAudioSourceWooshs.GetComponent(typeof(UnityEngine.AudioSource)) as UnityEngine.AudioSource;
 		audioSourceWooshs.clip = zombie_grunt1_1;
 		audioSourceSpeech = audio;
 		audioSourceWooshs.clip = zombie_grunt1_1;
 		audioSourceWooshs.volume = 0.5f;
-		audioSourceWooshs.maxDistance = (float)50;
-		zombieAttachHitZone = ((UnityEngine.Transform)cachedTransform.Find("Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 Spine1")).transform;
-		zombieAttachHitZoneFire = ((UnityEngine.Transform)cachedTransform.Find("Bip01/Bip01 Pelvis")).transform;
-		startRotation = (int)UnityEngine.Mathf.Round((float)UnityEngine.Random.Range(0, 360));
-		cachedTransform.Rotate(new UnityEngine.Vector3((float)0, (float)startRotation, (float)0));
+		audioSourceWooshs.maxDistance = 50;
+		zombieAttachHitZone = cachedTransform.Find("Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 Spine1").transform;
+		zombieAttachHitZoneFire = cachedTransform.Find("Bip01/Bip01 Pelvis").transform;
+		startRotation = (int)UnityEngine.Mathf.Round(UnityEngine.Random.Range(0, 360));
+		cachedTransform.Rotate(new UnityEngine.Vector3(0, startRotation, 0));
 		cachedAnimation.wrapMode = UnityEngine.WrapMode.Loop;
-		if ((float)UnityEngine.Mathf.Round((float)UnityEngine.Random.Range(0, 2)) == (float)1)
+		if (UnityEngine.Mathf.Round(UnityEngine.Random.Range(0, 2)) == 1)
 		{
 			zombieWandering = true;
 		}
 		else
 		{
-			zombieAnimIndex = (int)UnityEngine.Mathf.Round((float)UnityEngine.Random.Range(1, 3));
+			zombieAnimIndex = (int)UnityEngine.Mathf.Round(UnityEngine.Random.Range(1, 3));
 		}
-		zombieRandomSpawnDistance = (int)UnityEngine.Mathf.Round((float)UnityEngine.Random.Range(140, 150));
+		zombieRandomSpawnDistance = (int)UnityEngine.Mathf.Round(UnityEngine.Random.Range(140, 150));
 		zombieController = (UnityEngine.CharacterController)GetComponent(typeof(UnityEngine.CharacterController));
 		RagdollSetup();
 		// When playerIndex is 2, both the sight range and the back-detection radius are halved.
 		// For example, sight 40 becomes 20 and back distance 9 becomes 4.5.
 		if (UnityEngine.PlayerPrefs.GetInt("playerIndex") == 2)
 		{
-			zombieVisibility = (float)((double)zombieVisibility * (double)0.5f);
-			zombieBackDistance = (float)((double)zombieBackDistance * (double)0.5f);
+			zombieVisibility = zombieVisibility * 0.5f;
+			zombieBackDistance = zombieBackDistance * 0.5f;
 		}
 		zombieLevelIndex = UnityEngine.PlayerPrefs.GetInt("Level Index", 1);
 		// Integer Range(1, 4) gives classes 1 to 3. Class 3 is the fast, weak one and falls into
 		// the else branch.
-		zombieClass = (int)UnityEngine.Mathf.Round((float)UnityEngine.Random.Range(1, 4));
+		zombieClass = (int)UnityEngine.Mathf.Round(UnityEngine.Random.Range(1, 4));
 		zombieInitialScale = cachedTransform.localScale;
 		UnityEngine.Vector3 scale;
 		if (zombieClass == 1)
@@ -276,16 +276,16 @@ public class zombie : UnityEngine.MonoBehaviour
 		zombieInitialDamage = zombieDamage;
 		zombieInitialPunchDistance = zombiePunchDistance;
 		// Level scaling. Walk speed uses integer division, so level 5 adds 125/100 = 1.
-		zombieWalkSpeed = (int)((float)zombieInitialWalkSpeed + UnityEngine.Mathf.Round((float)(zombieLevelIndex * 25 / 100)));
-		zombieEnergy = (int)((float)zombieInitialEnergy + UnityEngine.Mathf.Round((float)zombieLevelIndex * (float)2));
-		zombieDamage = (int)((float)zombieInitialDamage + UnityEngine.Mathf.Round((float)zombieLevelIndex * 0.15f));
-		zombieHalfWalkSpeed = (int)((float)zombieWalkSpeed * 0.125f);
+		zombieWalkSpeed = (int)(zombieInitialWalkSpeed + UnityEngine.Mathf.Round(zombieLevelIndex * 25 / 100));
+		zombieEnergy = (int)(zombieInitialEnergy + UnityEngine.Mathf.Round(zombieLevelIndex * 2));
+		zombieDamage = (int)(zombieInitialDamage + UnityEngine.Mathf.Round(zombieLevelIndex * 0.15f));
+		zombieHalfWalkSpeed = (int)(zombieWalkSpeed * 0.125f);
 		animation["sprint"].speed = 0.75f;
 		animation["walk2"].speed = 1.25f;
 		// With a delay of 0, this clears the spotted and sleep flags on the next frame.
-		Invoke("SetZombiesSpottedToFalse", (float)0);
+		Invoke("SetZombiesSpottedToFalse", 0);
 		CheckForCheats();
-		intersectionPos = ((UnityEngine.Transform)((UnityEngine.Transform)UnityEngine.GameObject.Find("IntersectA1").transform.Find("intersection"))).transform.position;
+		intersectionPos = UnityEngine.GameObject.Find("IntersectA1").transform.Find("intersection").transform.position;
 	}
 
 	/// <summary>
@@ -338,7 +338,6 @@ public class zombie : UnityEngine.MonoBehaviour
 	/// </summary>
 	public virtual void Update()
 	{
-		bool isTrue = true;
 		if (!gamePaused)
 		{
 			// allowMoan is cleared inside the coroutine before its first wait. That keeps only one
@@ -357,13 +356,13 @@ public class zombie : UnityEngine.MonoBehaviour
 			{
 				// A horde fight makes every living zombie chase, whether it has spotted the player
 				// or not. Invisibility blocks both cases.
-				if ((playerSpotted == isTrue && !playerInvisible) || (myZombieManager.GetHordeFight() && !playerInvisible))
+				if ((playerSpotted == true && !playerInvisible) || (myZombieManager.GetHordeFight() && !playerInvisible))
 				{
 					// The spot scream plays once per life. ReinitializeZombie re-arms it.
 					if (!(playerDistance >= 45) && allowSpot)
 					{
 						allowSpot = false;
-						randomSpot = (int)UnityEngine.Mathf.Round((float)UnityEngine.Random.Range(1, 4));
+						randomSpot = (int)UnityEngine.Mathf.Round(UnityEngine.Random.Range(1, 4));
 						if (randomSpot == 1)
 						{
 							audioSourceWooshs.clip = zombie_spot1;
@@ -397,9 +396,9 @@ public class zombie : UnityEngine.MonoBehaviour
 				else if (!(playerDistance >= zombieBackDistance))
 				{
 					zombieWandering = false;
-					playerSpotted = isTrue;
+					playerSpotted = true;
 				}
-				else if (zombieWandering == isTrue)
+				else if (zombieWandering == true)
 				{
 					zombieState = 2;
 					zombieWantedRot = UnityEngine.Quaternion.LookRotation(zombieTargetDir);
@@ -439,13 +438,13 @@ public class zombie : UnityEngine.MonoBehaviour
 				// the ragdoll carries the visible mesh with it.
 				if (zombieRagdollOn)
 				{
-					meshTransform.parent = ((UnityEngine.Transform)null);
-					((UnityEngine.Component)root).transform.parent = ((UnityEngine.Transform)null);
-					meshTransform.parent = ((UnityEngine.Component)root).transform;
+					meshTransform.parent = null;
+					root.transform.parent = null;
+					meshTransform.parent = root.transform;
 				}
 				// Death timeline: the layer changes after 1 s, and the animations stop and the
 				// ragdoll turns off after a further 6 s.
-				Invoke("ChangeZombieLayer", (float)1);
+				Invoke("ChangeZombieLayer", 1);
 				RagdollOn();
 			}
 		}
@@ -457,7 +456,7 @@ public class zombie : UnityEngine.MonoBehaviour
 	public virtual void ChangeZombieLayer()
 	{
 		mj.layer = 2;
-		Invoke("StopZombieAnims", (float)6);
+		Invoke("StopZombieAnims", 6);
 	}
 
 	/// <summary>
@@ -484,13 +483,13 @@ public class zombie : UnityEngine.MonoBehaviour
 		if (zombieState == 1 || zombieState == 2)
 		{
 			zombieTarget.y = cachedTransform.position.y;
-			zombieTarget.x = (float)((double)cachedTransform.position.x + (double)UnityEngine.Random.Range(-40, 41));
-			zombieTarget.z = (float)((double)cachedTransform.position.z + (double)UnityEngine.Random.Range(-40, 41));
+			zombieTarget.x = cachedTransform.position.x + UnityEngine.Random.Range(-40, 41);
+			zombieTarget.z = cachedTransform.position.z + UnityEngine.Random.Range(-40, 41);
 			zombieTargetDistance = UnityEngine.Vector3.Distance(cachedTransform.position, zombieTarget);
 			zombieTargetDir = zombieTarget - cachedTransform.position;
 			zombieTargetDir.Normalize();
 			// The integer Range(0, 2) gives 0 or 1, a 50/50 choice between wandering and idling.
-			if ((float)UnityEngine.Mathf.Round((float)UnityEngine.Random.Range(0, 2)) == 1)
+			if (UnityEngine.Mathf.Round(UnityEngine.Random.Range(0, 2)) == 1)
 			{
 				zombieWandering = true;
 			}
@@ -498,7 +497,7 @@ public class zombie : UnityEngine.MonoBehaviour
 			{
 				zombieState = 1;
 				zombieWandering = false;
-				zombieAnimIndex = (int)UnityEngine.Mathf.Round((float)UnityEngine.Random.Range(1, 3));
+				zombieAnimIndex = (int)UnityEngine.Mathf.Round(UnityEngine.Random.Range(1, 3));
 			}
 		}
 	}
@@ -514,8 +513,8 @@ public class zombie : UnityEngine.MonoBehaviour
 			allowMoan = false;
 			// The integer Range(2, 8) excludes 8, so the wait is a whole number of seconds from 2
 			// to 7.
-			yield return new UnityEngine.WaitForSeconds(UnityEngine.Mathf.Round((float)UnityEngine.Random.Range(2, 8)));
-			randomMoan = (int)UnityEngine.Mathf.Round((float)UnityEngine.Random.Range(1, 4));
+			yield return new UnityEngine.WaitForSeconds(UnityEngine.Mathf.Round(UnityEngine.Random.Range(2, 8)));
+			randomMoan = (int)UnityEngine.Mathf.Round(UnityEngine.Random.Range(1, 4));
 			if (zombieClass == 1)
 			{
 				if (randomMoan == 1)
@@ -630,7 +629,7 @@ public class zombie : UnityEngine.MonoBehaviour
 					// after its delay.
 					if (allowDamage)
 					{
-						zombiePunchRandom = (int)UnityEngine.Mathf.Round((float)UnityEngine.Random.Range(1, 5));
+						zombiePunchRandom = (int)UnityEngine.Mathf.Round(UnityEngine.Random.Range(1, 5));
 						allowDamage = false;
 						StartCoroutine(DamagePlayer(1, zombieDamage));
 					}
@@ -644,7 +643,7 @@ public class zombie : UnityEngine.MonoBehaviour
 					cachedAnimation.wrapMode = UnityEngine.WrapMode.Loop;
 					if (allowDamage)
 					{
-						zombiePunchRandom = (int)UnityEngine.Mathf.Round((float)UnityEngine.Random.Range(1, 5));
+						zombiePunchRandom = (int)UnityEngine.Mathf.Round(UnityEngine.Random.Range(1, 5));
 						allowDamage = false;
 						StartCoroutine(DamagePlayer(1, zombieDamage));
 					}
@@ -658,7 +657,7 @@ public class zombie : UnityEngine.MonoBehaviour
 					cachedAnimation.wrapMode = UnityEngine.WrapMode.Loop;
 					if (allowDamage)
 					{
-						zombiePunchRandom = (int)UnityEngine.Mathf.Round((float)UnityEngine.Random.Range(1, 5));
+						zombiePunchRandom = (int)UnityEngine.Mathf.Round(UnityEngine.Random.Range(1, 5));
 						allowDamage = false;
 						StartCoroutine(DamagePlayer(1, zombieDamage));
 					}
@@ -670,7 +669,7 @@ public class zombie : UnityEngine.MonoBehaviour
 				cachedAnimation.wrapMode = UnityEngine.WrapMode.PingPong;
 				if (allowDamage)
 				{
-					zombiePunchRandom = (int)UnityEngine.Mathf.Round((float)UnityEngine.Random.Range(1, 5));
+					zombiePunchRandom = (int)UnityEngine.Mathf.Round(UnityEngine.Random.Range(1, 5));
 					allowDamage = false;
 					StartCoroutine(DamagePlayer(1, zombieDamage));
 				}
@@ -693,7 +692,7 @@ public class zombie : UnityEngine.MonoBehaviour
 				myPlayer.DamagePlayer(damage);
 				myPlayer.PlayPainSounds();
 			}
-			randomWoosh = (int)UnityEngine.Mathf.Round((float)UnityEngine.Random.Range(1, 5));
+			randomWoosh = (int)UnityEngine.Mathf.Round(UnityEngine.Random.Range(1, 5));
 			if (randomWoosh == 1)
 			{
 				audioSourceWooshs.clip = zombie_woosh1;
@@ -727,7 +726,6 @@ public class zombie : UnityEngine.MonoBehaviour
 	/// </summary>
 	public virtual void SetZombieState()
 	{
-		bool isTrue = true;
 		playerDistance = UnityEngine.Vector3.Distance(cachedTransform.position, playerTransform.position);
 		playerDirection = playerTransform.position - cachedTransform.position;
 		playerDirection.Normalize();
@@ -755,7 +753,7 @@ public class zombie : UnityEngine.MonoBehaviour
 			zombieSleep = false;
 			// Firing makes the player detectable at any distance up to 100, but only inside the
 			// view cone below.
-			if ((double)playerDistance < zombieVisibility || myPlayer.GetPlayerIsFiring())
+			if (playerDistance < zombieVisibility || myPlayer.GetPlayerIsFiring())
 			{
 				zombiePlayerAngle = UnityEngine.Vector3.Angle(playerDirection, cachedTransform.forward);
 				playerZombieAngle = UnityEngine.Vector3.Angle(cachedTransform.forward, playerDirection);
@@ -763,7 +761,7 @@ public class zombie : UnityEngine.MonoBehaviour
 				// never spotted this way.
 				if (!(zombiePlayerAngle >= 90))
 				{
-					playerSpotted = isTrue;
+					playerSpotted = true;
 					SetZombieBigFight();
 				}
 			}
@@ -773,7 +771,7 @@ public class zombie : UnityEngine.MonoBehaviour
 		// already reinitialized it.
 		if (zombieState == -2)
 		{
-			if (zombieSleep == isTrue || myZombieManager.GetHordeFight())
+			if (zombieSleep == true || myZombieManager.GetHordeFight())
 			{
 				ReinitializeZombie();
 			}
@@ -806,8 +804,8 @@ public class zombie : UnityEngine.MonoBehaviour
 		CancelInvoke("StopZombieAnims");
 		mj.active = true;
 		// After the first respawn the despawn and spawn distance is always 240.
-		zombieRandomSpawnDistance = (int)UnityEngine.Mathf.Round((float)UnityEngine.Random.Range(240, 240));
-		zombiePunchRandom = (int)UnityEngine.Mathf.Round((float)UnityEngine.Random.Range(1, 4));
+		zombieRandomSpawnDistance = (int)UnityEngine.Mathf.Round(UnityEngine.Random.Range(240, 240));
+		zombiePunchRandom = (int)UnityEngine.Mathf.Round(UnityEngine.Random.Range(1, 4));
 		mj.layer = 0;
 		zombieAlertThemAll = false;
 		zombieToBeDestroyed = false;
@@ -820,9 +818,9 @@ public class zombie : UnityEngine.MonoBehaviour
 		// the root and mesh go back under it.
 		if (zombieRagdollOn)
 		{
-			meshTransform.parent = ((UnityEngine.Transform)null);
+			meshTransform.parent = null;
 			cachedTransform.position = meshTransform.position;
-			((UnityEngine.Component)root).transform.parent = cachedTransform;
+			root.transform.parent = cachedTransform;
 			meshTransform.parent = cachedTransform;
 		}
 		UnityEngine.Vector3 spawnPosition;
@@ -834,10 +832,10 @@ public class zombie : UnityEngine.MonoBehaviour
 			{
 				// In a big fight the spawn side is a coin flip, ahead of or behind the player.
 				// Otherwise it is always ahead.
-				if ((float)UnityEngine.Mathf.Round((float)UnityEngine.Random.Range(0, 2)) == 1)
+				if (UnityEngine.Mathf.Round(UnityEngine.Random.Range(0, 2)) == 1)
 				{
 					spawnPosition = playerTransform.position;
-					if ((float)UnityEngine.Mathf.Round((float)UnityEngine.Random.Range(1, 4)) == 1)
+					if (UnityEngine.Mathf.Round(UnityEngine.Random.Range(1, 4)) == 1)
 					{
 						// Far spawns are 21 units up and zombieRandomSpawnDistance-10 ahead, for
 						// example 240-10 = 230.
@@ -852,7 +850,7 @@ public class zombie : UnityEngine.MonoBehaviour
 						// spotting the player.
 						spawnPosition.y = spawnPosition.y + UnityEngine.Random.Range(21, 40);
 						spawnPosition.x = spawnPosition.x + UnityEngine.Random.Range(5, 10);
-						if ((float)UnityEngine.Mathf.Round((float)UnityEngine.Random.Range(0, 2)) == 1)
+						if (UnityEngine.Mathf.Round(UnityEngine.Random.Range(0, 2)) == 1)
 						{
 							spawnPosition.z = UnityEngine.Random.Range(-50, -30);
 						}
@@ -862,7 +860,7 @@ public class zombie : UnityEngine.MonoBehaviour
 							// 50.
 							spawnPosition.z = UnityEngine.Random.Range(50, 30);
 						}
-						if ((float)UnityEngine.Mathf.Round((float)UnityEngine.Random.Range(1, 3)) == 1)
+						if (UnityEngine.Mathf.Round(UnityEngine.Random.Range(1, 3)) == 1)
 						{
 							audioSourceSpeech.clip = windowBreak;
 						}
@@ -878,7 +876,7 @@ public class zombie : UnityEngine.MonoBehaviour
 				else
 				{
 					spawnPosition = playerTransform.position;
-					if ((float)UnityEngine.Mathf.Round((float)UnityEngine.Random.Range(1, 3)) == 1)
+					if (UnityEngine.Mathf.Round(UnityEngine.Random.Range(1, 3)) == 1)
 					{
 						spawnPosition.y = spawnPosition.y + 21;
 						spawnPosition.x = spawnPosition.x - zombieRandomSpawnDistance + 10;
@@ -888,7 +886,7 @@ public class zombie : UnityEngine.MonoBehaviour
 					{
 						spawnPosition.y = spawnPosition.y + UnityEngine.Random.Range(21, 40);
 						spawnPosition.x = spawnPosition.x - UnityEngine.Random.Range(5, 10);
-						if ((float)UnityEngine.Mathf.Round((float)UnityEngine.Random.Range(0, 2)) == 1)
+						if (UnityEngine.Mathf.Round(UnityEngine.Random.Range(0, 2)) == 1)
 						{
 							spawnPosition.z = UnityEngine.Random.Range(-50, -30);
 						}
@@ -896,7 +894,7 @@ public class zombie : UnityEngine.MonoBehaviour
 						{
 							spawnPosition.z = UnityEngine.Random.Range(50, 30);
 						}
-						if ((float)UnityEngine.Mathf.Round((float)UnityEngine.Random.Range(1, 3)) == 1)
+						if (UnityEngine.Mathf.Round(UnityEngine.Random.Range(1, 3)) == 1)
 						{
 							audioSourceSpeech.clip = windowBreak;
 						}
@@ -916,7 +914,7 @@ public class zombie : UnityEngine.MonoBehaviour
 				if (myPlayer.GetPlayerIndex() != 2)
 				{
 					// Integer Range(1, 7) gives 1 to 6, so a close ambush happens 1 time in 6.
-					randomSpawn = (int)UnityEngine.Mathf.Round((float)UnityEngine.Random.Range(1, 7));
+					randomSpawn = (int)UnityEngine.Mathf.Round(UnityEngine.Random.Range(1, 7));
 					if (randomSpawn != 6)
 					{
 						spawnPosition.y = spawnPosition.y + 21;
@@ -928,7 +926,7 @@ public class zombie : UnityEngine.MonoBehaviour
 						playerSpotted = true;
 						spawnPosition.y = spawnPosition.y + UnityEngine.Random.Range(21, 40);
 						spawnPosition.x = spawnPosition.x + UnityEngine.Random.Range(5, 10);
-						if ((float)UnityEngine.Mathf.Round((float)UnityEngine.Random.Range(0, 2)) == 1)
+						if (UnityEngine.Mathf.Round(UnityEngine.Random.Range(0, 2)) == 1)
 						{
 							spawnPosition.z = UnityEngine.Random.Range(-50, -30);
 						}
@@ -936,7 +934,7 @@ public class zombie : UnityEngine.MonoBehaviour
 						{
 							spawnPosition.z = UnityEngine.Random.Range(50, 30);
 						}
-						if ((float)UnityEngine.Mathf.Round((float)UnityEngine.Random.Range(1, 3)) == 1)
+						if (UnityEngine.Mathf.Round(UnityEngine.Random.Range(1, 3)) == 1)
 						{
 							audioSourceSpeech.clip = windowBreak;
 						}
@@ -962,10 +960,10 @@ public class zombie : UnityEngine.MonoBehaviour
 		{
 			if (zombieBigFight)
 			{
-				if ((float)UnityEngine.Mathf.Round((float)UnityEngine.Random.Range(0, 2)) == 1)
+				if (UnityEngine.Mathf.Round(UnityEngine.Random.Range(0, 2)) == 1)
 				{
 					spawnPosition = playerTransform.position;
-					if ((float)UnityEngine.Mathf.Round((float)UnityEngine.Random.Range(1, 4)) == 1)
+					if (UnityEngine.Mathf.Round(UnityEngine.Random.Range(1, 4)) == 1)
 					{
 						spawnPosition.y = spawnPosition.y + 21;
 						spawnPosition.z = spawnPosition.z + zombieRandomSpawnDistance - 10;
@@ -975,7 +973,7 @@ public class zombie : UnityEngine.MonoBehaviour
 					{
 						spawnPosition.y = spawnPosition.y + UnityEngine.Random.Range(21, 40);
 						spawnPosition.z = spawnPosition.z + UnityEngine.Random.Range(5, 10);
-						if ((float)UnityEngine.Mathf.Round((float)UnityEngine.Random.Range(0, 2)) == 1)
+						if (UnityEngine.Mathf.Round(UnityEngine.Random.Range(0, 2)) == 1)
 						{
 							spawnPosition.x = intersectionPos.x + UnityEngine.Random.Range(-50, -30);
 						}
@@ -983,7 +981,7 @@ public class zombie : UnityEngine.MonoBehaviour
 						{
 							spawnPosition.x = intersectionPos.x + UnityEngine.Random.Range(50, 30);
 						}
-						if ((float)UnityEngine.Mathf.Round((float)UnityEngine.Random.Range(1, 3)) == 1)
+						if (UnityEngine.Mathf.Round(UnityEngine.Random.Range(1, 3)) == 1)
 						{
 							audioSourceSpeech.clip = windowBreak;
 						}
@@ -999,7 +997,7 @@ public class zombie : UnityEngine.MonoBehaviour
 				else
 				{
 					spawnPosition = playerTransform.position;
-					if ((float)UnityEngine.Mathf.Round((float)UnityEngine.Random.Range(1, 3)) == 1)
+					if (UnityEngine.Mathf.Round(UnityEngine.Random.Range(1, 3)) == 1)
 					{
 						spawnPosition.y = spawnPosition.y + 21;
 						spawnPosition.z = spawnPosition.z - zombieRandomSpawnDistance + 10;
@@ -1009,7 +1007,7 @@ public class zombie : UnityEngine.MonoBehaviour
 					{
 						spawnPosition.y = spawnPosition.y + UnityEngine.Random.Range(21, 40);
 						spawnPosition.z = spawnPosition.z - UnityEngine.Random.Range(5, 10);
-						if ((float)UnityEngine.Mathf.Round((float)UnityEngine.Random.Range(0, 2)) == 1)
+						if (UnityEngine.Mathf.Round(UnityEngine.Random.Range(0, 2)) == 1)
 						{
 							spawnPosition.x = intersectionPos.x + UnityEngine.Random.Range(-50, -30);
 						}
@@ -1017,7 +1015,7 @@ public class zombie : UnityEngine.MonoBehaviour
 						{
 							spawnPosition.x = intersectionPos.x + UnityEngine.Random.Range(50, 30);
 						}
-						if ((float)UnityEngine.Mathf.Round((float)UnityEngine.Random.Range(1, 3)) == 1)
+						if (UnityEngine.Mathf.Round(UnityEngine.Random.Range(1, 3)) == 1)
 						{
 							audioSourceSpeech.clip = windowBreak;
 						}
@@ -1036,7 +1034,7 @@ public class zombie : UnityEngine.MonoBehaviour
 				spawnPosition = playerTransform.position;
 				if (myPlayer.GetPlayerIndex() != 2)
 				{
-					randomSpawn = (int)UnityEngine.Mathf.Round((float)UnityEngine.Random.Range(1, 7));
+					randomSpawn = (int)UnityEngine.Mathf.Round(UnityEngine.Random.Range(1, 7));
 					if (randomSpawn != 6)
 					{
 						spawnPosition.y = spawnPosition.y + 21;
@@ -1048,7 +1046,7 @@ public class zombie : UnityEngine.MonoBehaviour
 						playerSpotted = true;
 						spawnPosition.y = spawnPosition.y + UnityEngine.Random.Range(21, 40);
 						spawnPosition.z = spawnPosition.z + UnityEngine.Random.Range(5, 10);
-						if ((float)UnityEngine.Mathf.Round((float)UnityEngine.Random.Range(0, 2)) == 1)
+						if (UnityEngine.Mathf.Round(UnityEngine.Random.Range(0, 2)) == 1)
 						{
 							spawnPosition.x = intersectionPos.x + UnityEngine.Random.Range(-50, -30);
 						}
@@ -1056,7 +1054,7 @@ public class zombie : UnityEngine.MonoBehaviour
 						{
 							spawnPosition.x = intersectionPos.x + UnityEngine.Random.Range(50, 30);
 						}
-						if ((float)UnityEngine.Mathf.Round((float)UnityEngine.Random.Range(1, 3)) == 1)
+						if (UnityEngine.Mathf.Round(UnityEngine.Random.Range(1, 3)) == 1)
 						{
 							audioSourceSpeech.clip = windowBreak;
 						}
@@ -1082,10 +1080,10 @@ public class zombie : UnityEngine.MonoBehaviour
 		{
 			if (zombieBigFight)
 			{
-				if ((float)UnityEngine.Mathf.Round((float)UnityEngine.Random.Range(0, 2)) == 1)
+				if (UnityEngine.Mathf.Round(UnityEngine.Random.Range(0, 2)) == 1)
 				{
 					spawnPosition = playerTransform.position;
-					if ((float)UnityEngine.Mathf.Round((float)UnityEngine.Random.Range(1, 4)) == 1)
+					if (UnityEngine.Mathf.Round(UnityEngine.Random.Range(1, 4)) == 1)
 					{
 						spawnPosition.y = spawnPosition.y + 21;
 						spawnPosition.z = spawnPosition.z - zombieRandomSpawnDistance + 10;
@@ -1095,7 +1093,7 @@ public class zombie : UnityEngine.MonoBehaviour
 					{
 						spawnPosition.y = spawnPosition.y + UnityEngine.Random.Range(21, 40);
 						spawnPosition.z = spawnPosition.z - UnityEngine.Random.Range(5, 10);
-						if ((float)UnityEngine.Mathf.Round((float)UnityEngine.Random.Range(0, 2)) == 1)
+						if (UnityEngine.Mathf.Round(UnityEngine.Random.Range(0, 2)) == 1)
 						{
 							spawnPosition.x = intersectionPos.x + UnityEngine.Random.Range(-50, -30);
 						}
@@ -1103,7 +1101,7 @@ public class zombie : UnityEngine.MonoBehaviour
 						{
 							spawnPosition.x = intersectionPos.x + UnityEngine.Random.Range(50, 30);
 						}
-						if ((float)UnityEngine.Mathf.Round((float)UnityEngine.Random.Range(1, 3)) == 1)
+						if (UnityEngine.Mathf.Round(UnityEngine.Random.Range(1, 3)) == 1)
 						{
 							audioSourceSpeech.clip = windowBreak;
 						}
@@ -1119,7 +1117,7 @@ public class zombie : UnityEngine.MonoBehaviour
 				else
 				{
 					spawnPosition = playerTransform.position;
-					if ((float)UnityEngine.Mathf.Round((float)UnityEngine.Random.Range(1, 3)) == 1)
+					if (UnityEngine.Mathf.Round(UnityEngine.Random.Range(1, 3)) == 1)
 					{
 						spawnPosition.y = spawnPosition.y + 21;
 						spawnPosition.z = spawnPosition.z + zombieRandomSpawnDistance - 10;
@@ -1129,7 +1127,7 @@ public class zombie : UnityEngine.MonoBehaviour
 					{
 						spawnPosition.y = spawnPosition.y + UnityEngine.Random.Range(21, 40);
 						spawnPosition.z = spawnPosition.z + UnityEngine.Random.Range(5, 10);
-						if ((float)UnityEngine.Mathf.Round((float)UnityEngine.Random.Range(0, 2)) == 1)
+						if (UnityEngine.Mathf.Round(UnityEngine.Random.Range(0, 2)) == 1)
 						{
 							spawnPosition.x = intersectionPos.x + UnityEngine.Random.Range(-50, -30);
 						}
@@ -1137,7 +1135,7 @@ public class zombie : UnityEngine.MonoBehaviour
 						{
 							spawnPosition.x = intersectionPos.x + UnityEngine.Random.Range(50, 30);
 						}
-						if ((float)UnityEngine.Mathf.Round((float)UnityEngine.Random.Range(1, 3)) == 1)
+						if (UnityEngine.Mathf.Round(UnityEngine.Random.Range(1, 3)) == 1)
 						{
 							audioSourceSpeech.clip = windowBreak;
 						}
@@ -1156,7 +1154,7 @@ public class zombie : UnityEngine.MonoBehaviour
 				spawnPosition = playerTransform.position;
 				if (myPlayer.GetPlayerIndex() != 2)
 				{
-					randomSpawn = (int)UnityEngine.Mathf.Round((float)UnityEngine.Random.Range(1, 7));
+					randomSpawn = (int)UnityEngine.Mathf.Round(UnityEngine.Random.Range(1, 7));
 					if (randomSpawn != 6)
 					{
 						spawnPosition.y = spawnPosition.y + 21;
@@ -1168,7 +1166,7 @@ public class zombie : UnityEngine.MonoBehaviour
 						playerSpotted = true;
 						spawnPosition.y = spawnPosition.y + UnityEngine.Random.Range(21, 40);
 						spawnPosition.z = spawnPosition.z - UnityEngine.Random.Range(5, 10);
-						if ((float)UnityEngine.Mathf.Round((float)UnityEngine.Random.Range(0, 2)) == 1)
+						if (UnityEngine.Mathf.Round(UnityEngine.Random.Range(0, 2)) == 1)
 						{
 							spawnPosition.x = intersectionPos.x + UnityEngine.Random.Range(-50, -30);
 						}
@@ -1176,7 +1174,7 @@ public class zombie : UnityEngine.MonoBehaviour
 						{
 							spawnPosition.x = intersectionPos.x + UnityEngine.Random.Range(50, 30);
 						}
-						if ((float)UnityEngine.Mathf.Round((float)UnityEngine.Random.Range(1, 3)) == 1)
+						if (UnityEngine.Mathf.Round(UnityEngine.Random.Range(1, 3)) == 1)
 						{
 							audioSourceSpeech.clip = windowBreak;
 						}
@@ -1200,20 +1198,20 @@ public class zombie : UnityEngine.MonoBehaviour
 		}
 		// The rotation is added to the current facing, not set, which still gives a random
 		// heading.
-		float randomRotation = UnityEngine.Mathf.Round((float)UnityEngine.Random.Range(0, 360));
-		cachedTransform.Rotate(new UnityEngine.Vector3((float)0, randomRotation, (float)0));
+		float randomRotation = UnityEngine.Mathf.Round(UnityEngine.Random.Range(0, 360));
+		cachedTransform.Rotate(new UnityEngine.Vector3(0, randomRotation, 0));
 		cachedAnimation.wrapMode = UnityEngine.WrapMode.Loop;
-		if ((float)UnityEngine.Mathf.Round((float)UnityEngine.Random.Range(0, 2)) == 1)
+		if (UnityEngine.Mathf.Round(UnityEngine.Random.Range(0, 2)) == 1)
 		{
 			zombieWandering = true;
 			zombieState = 2;
 		}
 		else
 		{
-			zombieAnimIndex = (int)UnityEngine.Mathf.Round((float)UnityEngine.Random.Range(1, 3));
+			zombieAnimIndex = (int)UnityEngine.Mathf.Round(UnityEngine.Random.Range(1, 3));
 			zombieState = 1;
 		}
-		zombieClass = (int)UnityEngine.Mathf.Round((float)UnityEngine.Random.Range(1, 4));
+		zombieClass = (int)UnityEngine.Mathf.Round(UnityEngine.Random.Range(1, 4));
 		UnityEngine.Vector3 scale;
 		if (zombieClass == 1)
 		{
@@ -1269,13 +1267,13 @@ public class zombie : UnityEngine.MonoBehaviour
 		zombieInitialPunchDistance = zombiePunchDistance;
 		// This copies the level scaling in Start. Walk speed uses integer division, so level 5
 		// gives 125/100 = 1 and levels below 4 add nothing.
-		zombieWalkSpeed = (int)((double)zombieInitialWalkSpeed + (double)UnityEngine.Mathf.Round((float)(zombieLevelIndex * 25 / 100)));
+		zombieWalkSpeed = (int)(zombieInitialWalkSpeed + UnityEngine.Mathf.Round(zombieLevelIndex * 25 / 100));
 		// Level 5 adds 10 energy. Damage adds round(level*0.15), so level 5 adds round(0.75) = 1.
-		zombieEnergy = (int)((double)zombieInitialEnergy + (double)UnityEngine.Mathf.Round((float)(zombieLevelIndex * 2)));
-		zombieDamage = (int)((double)zombieInitialDamage + (double)UnityEngine.Mathf.Round((float)zombieLevelIndex * 0.15f));
+		zombieEnergy = (int)(zombieInitialEnergy + UnityEngine.Mathf.Round(zombieLevelIndex * 2));
+		zombieDamage = (int)(zombieInitialDamage + UnityEngine.Mathf.Round(zombieLevelIndex * 0.15f));
 		zombieInitialPunchDistance = zombiePunchDistance;
 		// Wandering speed is one eighth of the chase speed, truncated. For example 17 gives 2.
-		zombieHalfWalkSpeed = (int)((double)zombieWalkSpeed * (double)0.125f);
+		zombieHalfWalkSpeed = (int)(zombieWalkSpeed * 0.125f);
 	}
 
 	/// <summary>
@@ -1313,17 +1311,17 @@ public class zombie : UnityEngine.MonoBehaviour
 		zombieRagdollOn = true;
 		if (zombieRagdollOn)
 		{
-			root = ((UnityEngine.Component)((UnityEngine.Transform)cachedTransform.Find("Bip01"))).rigidbody;
-			lhips = ((UnityEngine.Component)((UnityEngine.Transform)cachedTransform.Find("Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 L Thigh"))).rigidbody;
-			lknee = ((UnityEngine.Component)((UnityEngine.Transform)cachedTransform.Find("Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 L Thigh/Bip01 L Calf"))).rigidbody;
-			rhips = ((UnityEngine.Component)((UnityEngine.Transform)cachedTransform.Find("Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 R Thigh"))).rigidbody;
-			rknee = ((UnityEngine.Component)((UnityEngine.Transform)cachedTransform.Find("Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 R Thigh/Bip01 R Calf"))).rigidbody;
-			larm = ((UnityEngine.Component)((UnityEngine.Transform)cachedTransform.Find("Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 Spine1/Bip01 Neck/Bip01 L Clavicle/Bip01 L UpperArm"))).rigidbody;
-			lelbow = ((UnityEngine.Component)((UnityEngine.Transform)cachedTransform.Find("Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 Spine1/Bip01 Neck/Bip01 L Clavicle/Bip01 L UpperArm/Bip01 L Forearm"))).rigidbody;
-			rarm = ((UnityEngine.Component)((UnityEngine.Transform)cachedTransform.Find("Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 Spine1/Bip01 Neck/Bip01 R Clavicle/Bip01 R UpperArm"))).rigidbody;
-			relbow = ((UnityEngine.Component)((UnityEngine.Transform)cachedTransform.Find("Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 Spine1/Bip01 Neck/Bip01 R Clavicle/Bip01 R UpperArm/Bip01 R Forearm"))).rigidbody;
-			mspine = ((UnityEngine.Component)((UnityEngine.Transform)cachedTransform.Find("Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 Spine1"))).rigidbody;
-			head = ((UnityEngine.Component)((UnityEngine.Transform)cachedTransform.Find("Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 Spine1/Bip01 Neck/Bip01 Head"))).rigidbody;
+			root = cachedTransform.Find("Bip01").rigidbody;
+			lhips = cachedTransform.Find("Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 L Thigh").rigidbody;
+			lknee = cachedTransform.Find("Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 L Thigh/Bip01 L Calf").rigidbody;
+			rhips = cachedTransform.Find("Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 R Thigh").rigidbody;
+			rknee = cachedTransform.Find("Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 R Thigh/Bip01 R Calf").rigidbody;
+			larm = cachedTransform.Find("Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 Spine1/Bip01 Neck/Bip01 L Clavicle/Bip01 L UpperArm").rigidbody;
+			lelbow = cachedTransform.Find("Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 Spine1/Bip01 Neck/Bip01 L Clavicle/Bip01 L UpperArm/Bip01 L Forearm").rigidbody;
+			rarm = cachedTransform.Find("Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 Spine1/Bip01 Neck/Bip01 R Clavicle/Bip01 R UpperArm").rigidbody;
+			relbow = cachedTransform.Find("Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 Spine1/Bip01 Neck/Bip01 R Clavicle/Bip01 R UpperArm/Bip01 R Forearm").rigidbody;
+			mspine = cachedTransform.Find("Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 Spine1").rigidbody;
+			head = cachedTransform.Find("Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 Spine1/Bip01 Neck/Bip01 Head").rigidbody;
 			root.mass = 0.1f;
 			lhips.mass = 0.1f;
 			lknee.mass = 0.1f;
@@ -1335,17 +1333,17 @@ public class zombie : UnityEngine.MonoBehaviour
 			relbow.mass = 0.1f;
 			mspine.mass = 0.1f;
 			head.mass = 0.1f;
-			((UnityEngine.Component)root).tag = "zombieBody";
-			((UnityEngine.Component)lhips).tag = "zombieBody";
-			((UnityEngine.Component)lknee).tag = "zombieBody";
-			((UnityEngine.Component)rhips).tag = "zombieBody";
-			((UnityEngine.Component)rknee).tag = "zombieBody";
-			((UnityEngine.Component)larm).tag = "zombieBody";
-			((UnityEngine.Component)lelbow).tag = "zombieBody";
-			((UnityEngine.Component)rarm).tag = "zombieBody";
-			((UnityEngine.Component)relbow).tag = "zombieBody";
-			((UnityEngine.Component)mspine).tag = "zombieBody";
-			((UnityEngine.Component)head).tag = "zombieBody";
+			root.tag = "zombieBody";
+			lhips.tag = "zombieBody";
+			lknee.tag = "zombieBody";
+			rhips.tag = "zombieBody";
+			rknee.tag = "zombieBody";
+			larm.tag = "zombieBody";
+			lelbow.tag = "zombieBody";
+			rarm.tag = "zombieBody";
+			relbow.tag = "zombieBody";
+			mspine.tag = "zombieBody";
+			head.tag = "zombieBody";
 			RagdollOff();
 		}
 	}
@@ -1359,7 +1357,7 @@ public class zombie : UnityEngine.MonoBehaviour
 		if (zombieRagdollOn)
 		{
 			zombieRagdoll = true;
-			((UnityEngine.Behaviour)cachedAnimation).enabled = false;
+			cachedAnimation.enabled = false;
 			zombieController.detectCollisions = false;
 			// The zombie object itself is deactivated here. The ragdoll can keep moving only
 			// because Update has already moved the root and mesh out of this hierarchy.
@@ -1390,25 +1388,25 @@ public class zombie : UnityEngine.MonoBehaviour
 			{
 				// For weapon 2 the force scales inversely with distance. At distance 10 the
 				// explosion force is 250/10*7 = 175.
-				mspine.AddExplosionForce((float)250 / playerDistance * (float)7, ((UnityEngine.Component)mspine).transform.position, 6, 6, UnityEngine.ForceMode.Force);
-				mspine.AddForce(playerTransform.forward * (int)850);
+				mspine.AddExplosionForce(250 / playerDistance * 7, mspine.transform.position, 6, 6, UnityEngine.ForceMode.Force);
+				mspine.AddForce(playerTransform.forward * 850);
 			}
 			else if (myPlayer.myWeaponM.CheckMountedWeapon() == 4)
 			{
-				mspine.AddExplosionForce(500, ((UnityEngine.Component)mspine).transform.position, 6, 6, UnityEngine.ForceMode.Force);
-				mspine.AddForce(playerTransform.forward * (int)1250);
+				mspine.AddExplosionForce(500, mspine.transform.position, 6, 6, UnityEngine.ForceMode.Force);
+				mspine.AddForce(playerTransform.forward * 1250);
 			}
 			else if (myPlayer.myWeaponM.CheckMountedWeapon() == 7)
 			{
 				// For weapon 7, at distance 10 the explosion force is 700 and the forward push is
 				// 1750. A distance near zero makes both very large.
-				mspine.AddExplosionForce((float)1000 / playerDistance * (float)7, ((UnityEngine.Component)mspine).transform.position, 6, 6, UnityEngine.ForceMode.Force);
-				mspine.AddForce(playerTransform.forward * ((float)2500 / playerDistance * (float)7));
+				mspine.AddExplosionForce(1000 / playerDistance * 7, mspine.transform.position, 6, 6, UnityEngine.ForceMode.Force);
+				mspine.AddForce(playerTransform.forward * (2500 / playerDistance * 7));
 			}
 			else
 			{
-				mspine.AddExplosionForce(1, ((UnityEngine.Component)mspine).transform.position, 6, 6, UnityEngine.ForceMode.Force);
-				mspine.AddForce(playerTransform.forward * (int)1);
+				mspine.AddExplosionForce(1, mspine.transform.position, 6, 6, UnityEngine.ForceMode.Force);
+				mspine.AddForce(playerTransform.forward * 1);
 			}
 		}
 	}
@@ -1423,7 +1421,7 @@ public class zombie : UnityEngine.MonoBehaviour
 		{
 			mj.layer = 0;
 			zombieRagdoll = false;
-			((UnityEngine.Behaviour)cachedAnimation).enabled = true;
+			cachedAnimation.enabled = true;
 			zombieController.detectCollisions = true;
 			root.isKinematic = true;
 			lhips.isKinematic = true;
@@ -1550,8 +1548,8 @@ public class zombie : UnityEngine.MonoBehaviour
 	/// </summary>
 	public virtual void Main()
 	{
-		InvokeRepeating("DistanceToWander", (float)0, zombieWanderingTime);
-		InvokeRepeating("SetAnimationState", (float)0, zombieInvokeSpeed);
-		InvokeRepeating("SetZombieState", (float)0, 0.5f);
+		InvokeRepeating("DistanceToWander", 0, zombieWanderingTime);
+		InvokeRepeating("SetAnimationState", 0, zombieInvokeSpeed);
+		InvokeRepeating("SetZombieState", 0, 0.5f);
 	}
 }

@@ -10,11 +10,11 @@ using UnityEngine;
 [Serializable]
 public class zombieManager : MonoBehaviour
 {
-	public bool zombieBigFight = default(bool);
+	public bool zombieBigFight;
 
-	public bool zombieAlertThemAll = default(bool);
+	public bool zombieAlertThemAll;
 
-	public bool playerMakesNoice = default(bool);
+	public bool playerMakesNoice;
 
 	private bool isDay = true;
 
@@ -26,7 +26,7 @@ public class zombieManager : MonoBehaviour
 
 	private int streetIndex = 1;
 
-	public float randomNumber = default(float);
+	public float randomNumber;
 
 	public int zombieCount = 1;
 
@@ -42,7 +42,7 @@ public class zombieManager : MonoBehaviour
 
 	private zombie[] zombieZombieArray;
 
-	private int index = default(int);
+	private int index;
 
 	private int randomZombie;
 
@@ -52,15 +52,15 @@ public class zombieManager : MonoBehaviour
 
 	private GameObject bossGameObject;
 
-	private int maxBossKilled = default(int);
+	private int maxBossKilled;
 
-	private int maxZombieKilled = default(int);
+	private int maxZombieKilled;
 
-	private int bossKilled = default(int);
+	private int bossKilled;
 
-	private int zombieKilled = default(int);
+	private int zombieKilled;
 
-	private bool hordeFight = default(bool);
+	private bool hordeFight;
 
 	private int zombieRespawnDir;
 
@@ -68,7 +68,7 @@ public class zombieManager : MonoBehaviour
 
 	public zombieManager()
 	{
-		this.zombieTempPos = new Vector3((float)0, (float)0, (float)0);
+		this.zombieTempPos = new Vector3(0, 0, 0);
 		this.randomZombie = 1;
 		this.zombieRespawnDir = 1;
 	}
@@ -77,7 +77,7 @@ public class zombieManager : MonoBehaviour
 	{
 		// Waiting one frame lets the scene's "player" object exist before Find runs; a missing
 		// player would throw on the next lines.
-		yield return new WaitForSeconds((float)0);
+		yield return new WaitForSeconds(0);
 		this.currentPlayer = GameObject.Find("player");
 		this.cachedTransform = this.transform;
 		this.playerTransform = this.currentPlayer.transform;
@@ -100,7 +100,7 @@ public class zombieManager : MonoBehaviour
 				UnityEngine.Random.seed = (int)(Time.realtimeSinceStartup * 10000f);
 				// Integer Range excludes the upper bound, so this yields 1 to 12, naming prefabs
 				// zombie1R to zombie12R.
-				this.randomZombie = (int)Mathf.Round((float)UnityEngine.Random.Range(1, 13));
+				this.randomZombie = (int)Mathf.Round(UnityEngine.Random.Range(1, 13));
 				if (this.Debug)
 				{
 					print("Realtime Since Startup: " + Time.realtimeSinceStartup);
@@ -119,14 +119,14 @@ public class zombieManager : MonoBehaviour
 				this.zombieTempPos = this.playerTransform.position;
 				// Example: player at (10, 0, 3) puts a zombie at y 21, x 145 to 159, z -55 to 55.
 				// z is set outright, not offset from the player.
-				this.zombieTempPos.y += (float)21;
-				this.zombieTempPos.x += (float)UnityEngine.Random.Range(135, 150);
-				this.zombieTempPos.z = (float)UnityEngine.Random.Range(-55, 56);
+				this.zombieTempPos.y += 21;
+				this.zombieTempPos.x += UnityEngine.Random.Range(135, 150);
+				this.zombieTempPos.z = UnityEngine.Random.Range(-55, 56);
 				this.zombieTransformArray[this.index].position = this.zombieTempPos;
 				this.index++;
 			}
 			// Polls every half second, so an alert request takes up to 0.5 s to reach the zombies.
-			this.InvokeRepeating("PickInactiveZombie", (float)0, 0.5f);
+			this.InvokeRepeating("PickInactiveZombie", 0, 0.5f);
 		}
 	}
 
@@ -179,7 +179,7 @@ public class zombieManager : MonoBehaviour
 
 	public virtual IEnumerator InstantiateBoss()
 	{
-		yield return new WaitForSeconds((float)2);
+		yield return new WaitForSeconds(2);
 		this.bossGameObject = UnityEngine.Object.Instantiate(Resources.Load("prefabs/zombies/zbossR", typeof(GameObject))) as GameObject;
 	}
 
@@ -214,8 +214,7 @@ public class zombieManager : MonoBehaviour
 	/// </summary>
 	public virtual void PickInactiveZombie()
 	{
-		bool flag = true;
-		if (this.zombieAlertThemAll == flag)
+		if (this.zombieAlertThemAll == true)
 		{
 			this.index = 0;
 			while (this.index < this.zombieCount)
@@ -253,9 +252,9 @@ public class zombieManager : MonoBehaviour
 			this.levelIndex = PlayerPrefs.GetInt("Level Index");
 			// Parity test: level 5 gives 2.5 > 2, so odd levels are day and even levels night.
 			// Without the key, isDay stays true.
-			this.levelIndexF = (float)this.levelIndex * 0.5f;
-			this.levelIndexI = (int)((float)this.levelIndex * 0.5f);
-			if ((double)this.levelIndexF > (double)this.levelIndexI)
+			this.levelIndexF = this.levelIndex * 0.5f;
+			this.levelIndexI = (int)(this.levelIndex * 0.5f);
+			if (this.levelIndexF > this.levelIndexI)
 			{
 				this.isDay = true;
 			}
