@@ -178,20 +178,17 @@ public class PlayerInventoryItemsShop : MonoBehaviour
     {
         for (int i = 0; i < this.itemsArray.Length; i++)
         {
-            int hiddenY = 1001;
-
             Vector3 hiddenPos = this.itemsArray[i].transform.localPosition;
 
-            hiddenPos.y = hiddenY;
+            hiddenPos.y = 1001;
             this.itemsArray[i].transform.localPosition = hiddenPos;
         }
 
         this.BackInArrayOrdering();
-        int shownY = -70;
 
         Vector3 shownPos = this.itemsArray[this.itemsArrayIndex].transform.localPosition;
 
-        shownPos.y = shownY;
+        shownPos.y = -70;
         this.itemsArray[this.itemsArrayIndex].transform.localPosition = shownPos;
         // Clears the last buy message so it is not shown under a different item.
         this.inventoryEquipUseErrorText.text = string.Empty;
@@ -201,20 +198,17 @@ public class PlayerInventoryItemsShop : MonoBehaviour
     {
         for (int i = 0; i < this.itemsArray.Length; i++)
         {
-            int hiddenY = 1001;
-
             Vector3 hiddenPos = this.itemsArray[i].transform.localPosition;
 
-            hiddenPos.y = hiddenY;
+            hiddenPos.y = 1001;
             this.itemsArray[i].transform.localPosition = hiddenPos;
         }
 
         this.NextInArrayOrdering();
-        int shownY = -70;
 
         Vector3 shownPos = this.itemsArray[this.itemsArrayIndex].transform.localPosition;
 
-        shownPos.y = shownY;
+        shownPos.y = -70;
         this.itemsArray[this.itemsArrayIndex].transform.localPosition = shownPos;
         this.inventoryEquipUseErrorText.text = string.Empty;
     }
@@ -538,21 +532,17 @@ public class PlayerInventoryItemsShop : MonoBehaviour
 
         for (int i = 0; i < this.itemsArray.Length; i++)
         {
-            int hiddenY = 1001;
-
             Vector3 hiddenPos = this.itemsArray[i].transform.localPosition;
 
-            hiddenPos.y = hiddenY;
+            hiddenPos.y = 1001;
             this.itemsArray[i].transform.localPosition = hiddenPos;
         }
 
         // Moving slot 0 into view must match itemsArrayIndex = 0 below. Otherwise the description
         // and price would describe a different slot from the one shown.
-        int shownY = -70;
-
         Vector3 shownPos = this.itemsArray[0].transform.localPosition;
 
-        shownPos.y = shownY;
+        shownPos.y = -70;
         this.itemsArray[0].transform.localPosition = shownPos;
         this.itemsArrayIndex = 0;
     }

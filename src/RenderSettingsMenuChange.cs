@@ -28,18 +28,12 @@ public class RenderSettingsMenuChange : MonoBehaviour
 	/// is left as it was.
 	/// </summary>
 	public virtual void  SetRenderSettings (){
-		float v = 0.75f;
-		RenderSettings.fogColor = new Color(v, RenderSettings.fogColor.g, RenderSettings.fogColor.b, RenderSettings.fogColor.a);
-		v = 0.75f;
-		RenderSettings.fogColor = new Color(RenderSettings.fogColor.r, v, RenderSettings.fogColor.b, RenderSettings.fogColor.a);
-		v = 0.75f;
-		RenderSettings.fogColor = new Color(RenderSettings.fogColor.r, RenderSettings.fogColor.g, v, RenderSettings.fogColor.a);
-		v = 0.75f;
-		RenderSettings.ambientLight = new Color(v, RenderSettings.ambientLight.g, RenderSettings.ambientLight.b, RenderSettings.ambientLight.a);
-		v = 0.75f;
-		RenderSettings.ambientLight = new Color(RenderSettings.ambientLight.r, v, RenderSettings.ambientLight.b, RenderSettings.ambientLight.a);
-		v = 0.75f;
-		RenderSettings.ambientLight = new Color(RenderSettings.ambientLight.r, RenderSettings.ambientLight.g, v, RenderSettings.ambientLight.a);
+		RenderSettings.fogColor = new Color(0.75f, RenderSettings.fogColor.g, RenderSettings.fogColor.b, RenderSettings.fogColor.a);
+		RenderSettings.fogColor = new Color(RenderSettings.fogColor.r, 0.75f, RenderSettings.fogColor.b, RenderSettings.fogColor.a);
+		RenderSettings.fogColor = new Color(RenderSettings.fogColor.r, RenderSettings.fogColor.g, 0.75f, RenderSettings.fogColor.a);
+		RenderSettings.ambientLight = new Color(0.75f, RenderSettings.ambientLight.g, RenderSettings.ambientLight.b, RenderSettings.ambientLight.a);
+		RenderSettings.ambientLight = new Color(RenderSettings.ambientLight.r, 0.75f, RenderSettings.ambientLight.b, RenderSettings.ambientLight.a);
+		RenderSettings.ambientLight = new Color(RenderSettings.ambientLight.r, RenderSettings.ambientLight.g, 0.75f, RenderSettings.ambientLight.a);
 		RenderSettings.fog = false;
 	}
 	
@@ -49,18 +43,12 @@ public class RenderSettingsMenuChange : MonoBehaviour
 	/// </summary>
 	public virtual void  RestoreRenderSettings (){
 		RenderSettings.fog = true;
-		float v = fogR;
-		RenderSettings.fogColor = new Color(v, RenderSettings.fogColor.g, RenderSettings.fogColor.b, RenderSettings.fogColor.a);
-		v = fogG;
-		RenderSettings.fogColor = new Color(RenderSettings.fogColor.r, v, RenderSettings.fogColor.b, RenderSettings.fogColor.a);
-		v = fogB;
-		RenderSettings.fogColor = new Color(RenderSettings.fogColor.r, RenderSettings.fogColor.g, v, RenderSettings.fogColor.a);
-		v = ambienR;
-		RenderSettings.ambientLight = new Color(v, RenderSettings.ambientLight.g, RenderSettings.ambientLight.b, RenderSettings.ambientLight.a);
-		v = ambienG;
-		RenderSettings.ambientLight = new Color(RenderSettings.ambientLight.r, v, RenderSettings.ambientLight.b, RenderSettings.ambientLight.a);
-		v = ambienB;
-		RenderSettings.ambientLight = new Color(RenderSettings.ambientLight.r, RenderSettings.ambientLight.g, v, RenderSettings.ambientLight.a);
+		RenderSettings.fogColor = new Color(fogR, RenderSettings.fogColor.g, RenderSettings.fogColor.b, RenderSettings.fogColor.a);
+		RenderSettings.fogColor = new Color(RenderSettings.fogColor.r, fogG, RenderSettings.fogColor.b, RenderSettings.fogColor.a);
+		RenderSettings.fogColor = new Color(RenderSettings.fogColor.r, RenderSettings.fogColor.g, fogB, RenderSettings.fogColor.a);
+		RenderSettings.ambientLight = new Color(ambienR, RenderSettings.ambientLight.g, RenderSettings.ambientLight.b, RenderSettings.ambientLight.a);
+		RenderSettings.ambientLight = new Color(RenderSettings.ambientLight.r, ambienG, RenderSettings.ambientLight.b, RenderSettings.ambientLight.a);
+		RenderSettings.ambientLight = new Color(RenderSettings.ambientLight.r, RenderSettings.ambientLight.g, ambienB, RenderSettings.ambientLight.a);
 	}
 	
 	public virtual void  Main (){

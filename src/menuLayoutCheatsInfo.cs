@@ -12,14 +12,12 @@ public class menuLayoutCheatsInfo : MonoBehaviour
 	public virtual void Start()
 	{
 		myGuiTexture = (gameObject.GetComponent(typeof(GUIText)) as GUIText).guiText;
-		float num = (0f - (float)Screen.width) * 0.4f;
-		Vector2 pixelOffset_ = myGuiTexture.pixelOffset;
-		pixelOffset_.x = num;
-		myGuiTexture.pixelOffset = pixelOffset_;
-		float num3 = (0f - (float)Screen.height) * 0.6f;
-		Vector2 pixelOffset_2 = myGuiTexture.pixelOffset;
-		pixelOffset_2.y = num3;
-		myGuiTexture.pixelOffset = pixelOffset_2;
+		Vector2 offset = myGuiTexture.pixelOffset;
+		offset.x = -Screen.width * 0.4f;
+		myGuiTexture.pixelOffset = offset;
+		offset = myGuiTexture.pixelOffset;
+		offset.y = -Screen.height * 0.6f;
+		myGuiTexture.pixelOffset = offset;
 		myGuiTexture.text = myGuiTexture.text + "This game will upload your name, scores,\n";
 		myGuiTexture.text = myGuiTexture.text + "e-mail (not required) and zip code (not required)\n";
 		myGuiTexture.text = myGuiTexture.text + "to our high score database. To turn this feature\n";

@@ -13,13 +13,13 @@ public class menuLayoutSelectCharacter : MonoBehaviour
 	{
 		myGuiTexture = (gameObject.GetComponent(typeof(GUITexture)) as GUITexture).guiTexture;
 		int width = Screen.width;
-		Rect pixelInset_ = myGuiTexture.pixelInset;
-		pixelInset_.width = width;
-		myGuiTexture.pixelInset = pixelInset_;
+		Rect inset = myGuiTexture.pixelInset;
+		inset.width = width;
+		myGuiTexture.pixelInset = inset;
 		int height = Screen.height;
-		Rect pixelInset_2 = myGuiTexture.pixelInset;
-		pixelInset_2.height = height;
-		myGuiTexture.pixelInset = pixelInset_2;
+		inset = myGuiTexture.pixelInset;
+		inset.height = height;
+		myGuiTexture.pixelInset = inset;
 	}
 
 	public virtual void Main()
