@@ -27,11 +27,11 @@ public class depositButton : MonoBehaviour, StoreDelegate
 
 	private string googleUrl;
 
-	public virtual IEnumerator GoogleAnalytics(string aaa, string bbb)
+	public virtual IEnumerator GoogleAnalytics(string category, string eventName)
 	{
 		if (Application.internetReachability != NetworkReachability.NotReachable)
 		{
-			googleUrl = GoogleAnalyticsHelper.Instance.LogEvent(bbb, string.Empty, string.Empty, SystemInfo.deviceModel.ToString(), 0);
+			googleUrl = GoogleAnalyticsHelper.Instance.LogEvent(eventName, string.Empty, string.Empty, SystemInfo.deviceModel.ToString(), 0);
 			WWW download = new WWW(googleUrl);
 			yield return StartCoroutine(WaitForDownload(download));
 			Debug.Log(download.text);
@@ -68,13 +68,13 @@ public class depositButton : MonoBehaviour, StoreDelegate
 
 	public virtual void OnGUI()
 	{
-		int num = zzMoneyExpManager.GetPlayerMoney();
+		int playerMoney = zzMoneyExpManager.GetPlayerMoney();
 		if (MessageBox)
 		{
-			GUI.Box(new Rect(0f, 0f, (float)Screen.width, (float)Screen.height), "Quit", guiSkin.button);
-			int num2 = Screen.width / 2 - 150;
-			int num3 = Screen.height / 2 + 51;
-			if (GUI.Button(new Rect((float)num2, (float)num3, 100f, 100f), "OK!!", guiSkin.button))
+			GUI.Box(new Rect(0f, 0f, Screen.width, Screen.height), "Quit", guiSkin.button);
+			int okButtonX = Screen.width / 2 - 150;
+			int okButtonY = Screen.height / 2 + 51;
+			if (GUI.Button(new Rect(okButtonX, okButtonY, 100f, 100f), "OK!!", guiSkin.button))
 			{
 				MessageBox = false;
 			}

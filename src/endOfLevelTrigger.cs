@@ -64,18 +64,18 @@ public class endOfLevelTrigger : MonoBehaviour
 			}
 			if (!CheatManager.IsCheatOn())
 			{
-				int num = PlayerPrefs.GetInt("Total Days Survived", 1);
-				num++;
-				PlayerPrefs.SetInt("Total Days Survived", num);
-				Debug.Log("TOTAL DAYS SURVIVED: " + num);
-				int num2 = PlayerPrefs.GetInt("Boss Kill Count", 0);
-				Debug.Log("TOTAL BOSSES KILLED: " + num2);
-				int num3 = PlayerPrefs.GetInt("Zombie Kill Count", 0);
-				Debug.Log("TOTAL ZOMBIES KILLED: " + num3);
-				int num4 = PlayerPrefs.GetInt("Total Money Earned", 0);
-				Debug.Log("TOTAL MONEY EARNED: " + num4);
-				int num5 = PlayerPrefs.GetInt("Total EXP Earned", 0);
-				Debug.Log("TOTAL EXP EARNED: " + num5);
+				int totalDays = PlayerPrefs.GetInt("Total Days Survived", 1);
+				totalDays++;
+				PlayerPrefs.SetInt("Total Days Survived", totalDays);
+				Debug.Log("TOTAL DAYS SURVIVED: " + totalDays);
+				int totalBosses = PlayerPrefs.GetInt("Boss Kill Count", 0);
+				Debug.Log("TOTAL BOSSES KILLED: " + totalBosses);
+				int totalZombies = PlayerPrefs.GetInt("Zombie Kill Count", 0);
+				Debug.Log("TOTAL ZOMBIES KILLED: " + totalZombies);
+				int totalCash = PlayerPrefs.GetInt("Total Money Earned", 0);
+				Debug.Log("TOTAL MONEY EARNED: " + totalCash);
+				int totalExp = PlayerPrefs.GetInt("Total EXP Earned", 0);
+				Debug.Log("TOTAL EXP EARNED: " + totalExp);
 			}
 			nextLevel = PlayerPrefs.GetInt("Level Index") + 1;
 			PlayerPrefs.SetInt("Level Index", nextLevel);

@@ -3,11 +3,11 @@ using UnityEngine;
 [global::System.Serializable]
 public class gamePlayDPadStick : MonoBehaviour
 {
-	private GUIQuadObj myGuiTexture;
+	private GUIQuadObj myGuiObj;
 
 	public virtual void Awake()
 	{
-		myGuiTexture = gameObject.GetComponent(typeof(GUIQuadObj)) as GUIQuadObj;
+		myGuiObj = gameObject.GetComponent(typeof(GUIQuadObj)) as GUIQuadObj;
 	}
 
 	public virtual void Start()

@@ -29,11 +29,11 @@ public class heyzap : MonoBehaviour
 
 	private string googleUrl;
 
-	public virtual IEnumerator GoogleAnalytics(string aaa, string bbb)
+	public virtual IEnumerator GoogleAnalytics(string category, string eventName)
 	{
 		if (Application.internetReachability != NetworkReachability.NotReachable)
 		{
-			googleUrl = GoogleAnalyticsHelper.Instance.LogEvent(bbb, string.Empty, string.Empty, SystemInfo.deviceModel.ToString(), 0);
+			googleUrl = GoogleAnalyticsHelper.Instance.LogEvent(eventName, string.Empty, string.Empty, SystemInfo.deviceModel.ToString(), 0);
 			WWW download = new WWW(googleUrl);
 			yield return StartCoroutine(WaitForDownload(download));
 			Debug.Log(download.text);

@@ -16,10 +16,10 @@ public void Awake () {
 	// The rating prompt is asked for at the same time the login screen loads.
 	EtceteraAndroid.askForReview(3, 0, 24, "Please Rate Dead Strike Free!", "It will make me very very happy if you do?", false);
 }
-public new IEnumerator GoogleAnalytics(string aaa, string bbb) {
+public IEnumerator GoogleAnalytics(string category, string eventName) {
     // Events are skipped when offline, not queued.
     if (Application.internetReachability != NetworkReachability.NotReachable) {
-		googleUrl = GoogleAnalyticsHelper.Instance.LogEvent(bbb, string.Empty, string.Empty, SystemInfo.deviceModel.ToString(), 0);
+		googleUrl = GoogleAnalyticsHelper.Instance.LogEvent(eventName, string.Empty, string.Empty, SystemInfo.deviceModel.ToString(), 0);
         WWW download = new WWW(googleUrl);
         // The response is logged only after the request finishes.
         yield return StartCoroutine(WaitForDownload(download));
@@ -27,7 +27,7 @@ public new IEnumerator GoogleAnalytics(string aaa, string bbb) {
     }
 }
 
-public new IEnumerator WaitForDownload(WWW download) {
+public IEnumerator WaitForDownload(WWW download) {
     lastWWWused = download;
     yield return download;
 }

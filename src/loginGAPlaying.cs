@@ -11,16 +11,16 @@ public void Awake () {
 	StartCoroutine(GoogleAnalytics("Navigation", "Android-Playing"));
 }
 
-public new IEnumerator GoogleAnalytics(string aaa, string bbb) {
+public IEnumerator GoogleAnalytics(string category, string eventName) {
     if (Application.internetReachability != NetworkReachability.NotReachable) {
-		googleUrl = GoogleAnalyticsHelper.Instance.LogEvent(bbb, string.Empty, string.Empty, SystemInfo.deviceModel.ToString(), 0);
+		googleUrl = GoogleAnalyticsHelper.Instance.LogEvent(eventName, string.Empty, string.Empty, SystemInfo.deviceModel.ToString(), 0);
         WWW download = new WWW(googleUrl);
         yield return StartCoroutine(WaitForDownload(download));
         Debug.Log(download.text);
     }	
 }
 
-public new IEnumerator WaitForDownload(WWW download) {
+public IEnumerator WaitForDownload(WWW download) {
     lastWWWused = download;
     yield return download;
 }

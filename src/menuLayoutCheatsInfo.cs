@@ -3,7 +3,7 @@ using UnityEngine;
 [global::System.Serializable]
 public class menuLayoutCheatsInfo : MonoBehaviour
 {
-	private GUIText myGuiTexture;
+	private GUIText myGuiText;
 
 	public virtual void Awake()
 	{
@@ -11,17 +11,17 @@ public class menuLayoutCheatsInfo : MonoBehaviour
 
 	public virtual void Start()
 	{
-		myGuiTexture = (gameObject.GetComponent(typeof(GUIText)) as GUIText).guiText;
-		Vector2 offset = myGuiTexture.pixelOffset;
+		myGuiText = (gameObject.GetComponent(typeof(GUIText)) as GUIText).guiText;
+		Vector2 offset = myGuiText.pixelOffset;
 		offset.x = -Screen.width * 0.4f;
-		myGuiTexture.pixelOffset = offset;
-		offset = myGuiTexture.pixelOffset;
+		myGuiText.pixelOffset = offset;
+		offset = myGuiText.pixelOffset;
 		offset.y = -Screen.height * 0.6f;
-		myGuiTexture.pixelOffset = offset;
-		myGuiTexture.text = myGuiTexture.text + "This game will upload your name, scores,\n";
-		myGuiTexture.text = myGuiTexture.text + "e-mail (not required) and zip code (not required)\n";
-		myGuiTexture.text = myGuiTexture.text + "to our high score database. To turn this feature\n";
-		myGuiTexture.text = myGuiTexture.text + "off and skip registration, select AutoUpload OFF.";
+		myGuiText.pixelOffset = offset;
+		myGuiText.text = myGuiText.text + "This game will upload your name, scores,\n";
+		myGuiText.text = myGuiText.text + "e-mail (not required) and zip code (not required)\n";
+		myGuiText.text = myGuiText.text + "to our high score database. To turn this feature\n";
+		myGuiText.text = myGuiText.text + "off and skip registration, select AutoUpload OFF.";
 	}
 
 	public virtual void Main()

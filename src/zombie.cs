@@ -44,7 +44,7 @@ public class zombie : UnityEngine.MonoBehaviour
 	private int zombieInitialEnergy;
 	private int zombieInitialDamage;
 	private int zombieInitialPunchDistance;
-	private UnityEngine.GameObject mj;
+	private UnityEngine.GameObject zombieObject;
 	private UnityEngine.Transform zombieAttachHitZone;
 	private UnityEngine.Transform zombieAttachHitZoneFire;
 	private bool zombieCanBloodSplat;
@@ -167,7 +167,7 @@ public class zombie : UnityEngine.MonoBehaviour
 		gameObject.tag = "zombies";
 		cachedTransform = transform;
 		cachedAnimation = animation;
-		mj = gameObject;
+		zombieObject = gameObject;
 		// Reseeds Unity's shared random generator from the time since startup. This affects every
 		// user of UnityEngine.Random.
 		UnityEngine.Random.seed = (int)(UnityEngine.Time.realtimeSinceStartup * 10000);
@@ -455,7 +455,7 @@ public class zombie : UnityEngine.MonoBehaviour
 	/// </summary>
 	public virtual void ChangeZombieLayer()
 	{
-		mj.layer = 2;
+		zombieObject.layer = 2;
 		Invoke("StopZombieAnims", 6);
 	}
 
@@ -467,7 +467,7 @@ public class zombie : UnityEngine.MonoBehaviour
 	{
 		if (!zombieRagdollOn)
 		{
-			mj.active = false;
+			zombieObject.active = false;
 		}
 		zombieState = -2;
 		cachedAnimation.Stop();
@@ -802,11 +802,11 @@ public class zombie : UnityEngine.MonoBehaviour
 	{
 		CancelInvoke("ChangeZombieLayer");
 		CancelInvoke("StopZombieAnims");
-		mj.active = true;
+		zombieObject.active = true;
 		// After the first respawn the despawn and spawn distance is always 240.
 		zombieRandomSpawnDistance = (int)UnityEngine.Mathf.Round(UnityEngine.Random.Range(240, 240));
 		zombiePunchRandom = (int)UnityEngine.Mathf.Round(UnityEngine.Random.Range(1, 4));
-		mj.layer = 0;
+		zombieObject.layer = 0;
 		zombieAlertThemAll = false;
 		zombieToBeDestroyed = false;
 		playerSpotted = false;
@@ -1361,7 +1361,7 @@ public class zombie : UnityEngine.MonoBehaviour
 			zombieController.detectCollisions = false;
 			// The zombie object itself is deactivated here. The ragdoll can keep moving only
 			// because Update has already moved the root and mesh out of this hierarchy.
-			mj.active = false;
+			zombieObject.active = false;
 			root.isKinematic = false;
 			lhips.isKinematic = false;
 			lknee.isKinematic = false;
@@ -1419,7 +1419,7 @@ public class zombie : UnityEngine.MonoBehaviour
 	{
 		if (zombieRagdollOn)
 		{
-			mj.layer = 0;
+			zombieObject.layer = 0;
 			zombieRagdoll = false;
 			cachedAnimation.enabled = true;
 			zombieController.detectCollisions = true;

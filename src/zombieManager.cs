@@ -154,8 +154,8 @@ public class zombieManager : MonoBehaviour
 		}
 		if (this.bossGameObject != null)
 		{
-			boss obj = this.bossGameObject.GetComponent(typeof(boss)) as boss;
-			obj.gamePaused = true;
+			boss bossScript = this.bossGameObject.GetComponent(typeof(boss)) as boss;
+			bossScript.gamePaused = true;
 		}
 	}
 
@@ -172,8 +172,8 @@ public class zombieManager : MonoBehaviour
 		}
 		if (this.bossGameObject != null)
 		{
-			boss obj = this.bossGameObject.GetComponent(typeof(boss)) as boss;
-			obj.gamePaused = false;
+			boss bossScript = this.bossGameObject.GetComponent(typeof(boss)) as boss;
+			bossScript.gamePaused = false;
 		}
 	}
 
@@ -295,17 +295,17 @@ public class zombieManager : MonoBehaviour
 		if (!CheatManager.IsCheatOn())
 		{
 			// Defaults to 0 so a first save starts the lifetime total from zero.
-			int num = PlayerPrefs.GetInt("Boss Kill Count", 0);
-			PlayerPrefs.SetInt("Boss Kill Count", num + this.bossKilled - savedBossKilled);
+			int totalKilled = PlayerPrefs.GetInt("Boss Kill Count", 0);
+			PlayerPrefs.SetInt("Boss Kill Count", totalKilled + this.bossKilled - savedBossKilled);
 			if (this.Debug)
 			{
-				print("Zombie Manager Bosses Killed:" + num + this.bossKilled);
+				print("Zombie Manager Bosses Killed:" + totalKilled + this.bossKilled);
 			}
-			num = PlayerPrefs.GetInt("Zombie Kill Count", 0);
-			PlayerPrefs.SetInt("Zombie Kill Count", num + this.zombieKilled - savedZombieKilled);
+			totalKilled = PlayerPrefs.GetInt("Zombie Kill Count", 0);
+			PlayerPrefs.SetInt("Zombie Kill Count", totalKilled + this.zombieKilled - savedZombieKilled);
 			if (this.Debug)
 			{
-				print("Zombie Manager Zomies Killed:" + num + this.zombieKilled);
+				print("Zombie Manager Zomies Killed:" + totalKilled + this.zombieKilled);
 			}
 		}
 		else if (this.Debug)
