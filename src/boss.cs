@@ -543,7 +543,7 @@ public class boss : MonoBehaviour
 					
 					// Attack state begins at 10 units, but DamagePlayer only lands a hit under 8,
 					// so swings between 8 and 10 miss.
-					if(playerDistance < 10)
+					if(playerDistance < zombiePunchDistance)
 						zombieState = 4;		
 				}
 				else if(playerDistance < zombiePunchDistance)
@@ -896,7 +896,7 @@ public class boss : MonoBehaviour
 			
 			
 			//**************Unless the Zombie is very close, he needs to have the player inside visibility range to get Spotted
-			if(playerDistance < 35)
+			if(playerDistance < zombieVisibility)
 			{
 				//**************Check player angle relative to zombie
 				zombiePlayerAngle = Vector3.Angle(playerDirection,cachedTransform.forward);

@@ -93,7 +93,7 @@ public class StreetTests
 			var managerObject = new GameObject("zombieManagerP");
 			managerObject.SetActive(false);
 			var manager = managerObject.AddComponent<zombieManager>();
-			manager.enabled = false; // the zombies are spawned by its Start, not part of this job
+			manager.enabled = false; // its Start spawns zombies, which this test leaves out
 			managerObject.SetActive(true);
 			var player = new GameObject("player").AddComponent<CharacterController>();
 			var zombie = new GameObject("zombie1R").AddComponent<CharacterController>();
